@@ -1,0 +1,691 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.InteropServices;
+using MetaWebEx;
+
+namespace CaptureCore
+{
+	internal partial class Module1
+	{
+		/// <summary>
+		/// An unknown id counts as true. An item in edit mode is always false. Otherwise the result
+		/// is true only when the item has no user description yet.
+		/// </summary>
+		internal static unsafe bool bfz(CCaptureCore* p, int id)
+		{
+			CaptureCoreTormeraItem item = bnj((&p->aD)).GetItem(id);
+			if(item==null)
+				return true;
+			if(item.coreItem.IsEditMode)
+				return false;
+			return !item.coreItem.HasUserDescription;
+		}
+		internal static unsafe void bga(CCaptureCore* p, IMetaWebExListener.StreamingProcessInfo processInfo)
+		{
+			StreamingProcessInfo info = null;
+			info=bqr(processInfo);
+			bnj((&p->aD)).OnStreamingProcessCreated(info);
+			return;
+		}
+		internal static unsafe void bgb(CCaptureCore* p, IMetaWebExListener.StreamingProcessInfo processInfo)
+		{
+			StreamingProcessInfo info = null;
+			info=bqr(processInfo);
+			bnj((&p->aD)).OnStreamingProcessDestroyed(info);
+			return;
+		}
+		internal static unsafe void bgc(CCaptureCore* p, Capture.FeatureState state)
+		{
+			if(null!=bnj((&p->aD)).featureStates)
+				bnj((&p->aD)).featureStates.RecordSoundcardFeatureState=state;
+			// The feature state is stored first, and only a transition to Ready with aa nonzero
+			// goes on to bvi. Other states only update featureStates, which itself is skipped when
+			// it is null.
+			if(state==Capture.FeatureState.Ready
+			&&p->aa!=0)
+				bvi(&p->u0);
+			return;
+		}
+		internal static unsafe void bgd(CCaptureCore* p)
+		{
+			// p points 4 bytes into an enclosing CCaptureCore, so stepping back 4 bytes recovers
+			// the owning object. This only holds while that sub-object stays at offset 4 in the
+			// layout.
+			CCaptureCore* core = (CCaptureCore*)((byte*)p-4);
+			if(null!=bnj((&core->aD)).featureStates)
+				bnj((&core->aD)).featureStates.ScreenCaptureFeatureState=Capture.FeatureState.Waiting;
+			return;
+		}
+		internal static unsafe void bge(CCaptureCore* p)
+		{
+			// Same 4-byte adjustment as above. p is the embedded sub-object, not the CCaptureCore
+			// itself.
+			CCaptureCore* core = (CCaptureCore*)((byte*)p-4);
+			if(null!=bnj((&core->aD)).featureStates)
+				bnj((&core->aD)).featureStates.ScreenCaptureFeatureState=Capture.FeatureState.Capturing;
+			return;
+		}
+		internal static unsafe void bgf(CCaptureCore* p, bool timeLimitReached)
+		{
+			// Same 4-byte adjustment. Both the state update and the prompt below must use core,
+			// not p.
+			CCaptureCore* core = (CCaptureCore*)((byte*)p-4);
+			if(null!=bnj((&core->aD)).featureStates)
+				bnj((&core->aD)).featureStates.ScreenCaptureFeatureState=Capture.FeatureState.Ready;
+			// A screen recording stopped by its time limit leads to the upgrade prompt for the DVR
+			// screen-record memory feature, after the state is already set to Ready.
+			if(timeLimitReached)
+				bho(core, ManagedInterfaces.EnumTormeraFeatures.eaf_DVRScreenRecordMemory);
+			return;
+		}
+		internal static unsafe IAudioCore bgl(CCaptureCore* p)
+		{
+			IAudioCore audioCore;
+			MetaWebExInterfaceLoader loader = null;
+			audioCore=null;
+			loader=new MetaWebExInterfaceLoader();
+			// A new loader is created on every call. The result may be null if the interface is
+			// unavailable.
+			audioCore=loader.LoadInterface<IAudioCore>();
+			return audioCore;
+		}
+		internal static unsafe bool bgr(CCaptureCore* p)
+		{
+			bool videoRecording;
+			bool audioRecording = false;
+			videoRecording=false;
+			// HasActiveRecording is queried only for the kinds enabled through ad or ae. A
+			// disabled kind counts as not recording even if items exist.
+			if(bgx(p, false))
+				audioRecording=bnj((&p->aD)).HasActiveRecording(false);
+			if(bgx(p, true))
+				videoRecording=bnj((&p->aD)).HasActiveRecording(true);
+			return audioRecording==true
+			||videoRecording==true;
+		}
+		internal static unsafe void bgt(CCaptureCore* p)
+		{
+		}
+		internal static unsafe void bgu(CCaptureCore* p, ManagedInterfaces.ICOMediatorManaged mediator)
+		{
+			bja((&p->ah), mediator);
+			return;
+		}
+		internal static unsafe IDomainRecognizerNative* bgv(CCaptureCore* p)=>p->b8;
+		internal static unsafe void bgw(CCaptureCore* p, CaptureCoreTormeraItem item)
+		{
+			bnj((&p->aD)).OnNewItem(item);
+			return;
+		}
+		/// <summary>
+		/// ae gates video and ad gates audio. Any nonzero value means enabled.
+		/// </summary>
+		internal static unsafe bool bgx(CCaptureCore* p, bool isVideo) => 
+		(isVideo)?
+		(p->ae!=0):
+		(p->ad!=0);
+		/// <summary>
+		/// True when at least one of audio or video is enabled.
+		/// </summary>
+		internal static unsafe bool bgx(CCaptureCore* p) => bgx(p, false)==true
+		||bgx(p, true)==true;
+		internal static unsafe void bgz(CCaptureCore* p, ATL.ac* artist, ATL.ac* album, int year, ATL.ac* genre, int trackNumber, bool autoIncrementTrackNumber)
+		{
+			SessionTags tags = null;
+			// Tags are applied only when the feature container exists. Otherwise they are silently
+			// dropped and the native strings are never read.
+			if((bnc((&p->c))??null)!=null)
+			{
+				tags=new SessionTags();
+				tags.Artist=new string(cql((ATL.ae*)artist));
+				tags.Album=new string(cql((ATL.ae*)album));
+				tags.Year=year;
+				tags.Genre=new string(cql((ATL.ae*)genre));
+				tags.TrackNumber=trackNumber;
+				tags.AutoIncrementTrackNumber=autoIncrementTrackNumber;
+				((IStreamRecorderFeature)(bnb((&p->c)).StreamRecorderWithTaggingFeature)).SetSessionTags(tags);
+			}
+			return;
+		}
+		internal static unsafe void bha(CCaptureCore* p, ManagedInterfaces.TvSessionTags tags)
+		{
+			bjf((&p->ai), tags);
+			return;
+		}
+		internal static unsafe void bhb(CCaptureCore* p, bool value)
+		{
+			if((bnc((&p->c))??null)!=null)
+				((IStreamRecorderFeature)(bnb((&p->c)).StreamRecorderWithTaggingFeature)).SetSessionTagsActive(value);
+			return;
+		}
+		/// <summary>
+		/// Success always counts. A fatal error counts only for items flagged FinalizeIt, and every
+		/// other result returns false.
+		/// </summary>
+		internal static unsafe bool bhc(CCaptureCore* p, EOperationResult downloadResult, CaptureCoreTormeraItem item) => 
+		downloadResult==EOperationResult.eorSuccess
+		||(downloadResult==EOperationResult.eorFatalError&&
+		item.FinalizeIt);
+		internal static unsafe bool bhg(CCaptureCore* p, CaptureCoreTormeraItem item)
+		{
+			bool autoRecord;
+			// The item's own auto-record attribute wins. The configuration is consulted only when
+			// that attribute is false.
+			autoRecord=item.mweItem.Attribs.IsAutoRecordable
+			||bhh(p, item.Category, item.coreItem.IsVideo);
+			return autoRecord;
+		}
+		internal static unsafe bool bhh(CCaptureCore* p, CaptureCoreCategory category, bool isVideo)
+		{
+			bool autoRecord;
+			// Embedded code follows the video or MP3-link setting depending on isVideo. Annotation
+			// items follow the soundcard setting, and feature PIDs and browser/user items follow
+			// the video setting. Any other category never auto-records.
+			switch(category)
+			{
+			case CaptureCoreCategory.EmbeddedCode:autoRecord=(isVideo)?
+				ManagedConfig.MetaWebConfig.Instance.AutoRecordVideo:
+				ManagedConfig.MetaWebConfig.Instance.AutoMediaMp3Links;
+				break;
+			case CaptureCoreCategory.AnnotationItem:autoRecord=ManagedConfig.MetaWebConfig.Instance.AutoRecordSoundcardCapture;
+				break;
+			case CaptureCoreCategory.FeaturePid:autoRecord=ManagedConfig.MetaWebConfig.Instance.AutoRecordVideo;
+				break;
+			case CaptureCoreCategory.BrowserOrUser:autoRecord=ManagedConfig.MetaWebConfig.Instance.AutoRecordVideo;
+				break;
+			default:autoRecord=false;
+				break;
+			}
+			return autoRecord;
+		}
+		internal static unsafe ICaptureCoreUDESignalManager* bhk(CCaptureCore* p)=>&p->ak;
+		internal static unsafe string bhl(CCaptureCore* p)
+		{
+			string code;
+			JSCodeInfo info;
+			IJSCodeStorage storage;
+			MetaWebExInterfaceLoader loader = null;
+			storage=null;
+			info=null;
+			loader=new MetaWebExInterfaceLoader();
+			storage=loader.LoadInterface<IJSCodeStorage>();
+			if(storage!=null)
+			{
+				info=new JSCodeInfo();
+				// Scope 0 is requested here and scope 1 in bhm. An empty string means the storage
+				// interface could not be loaded.
+				info.scope=(MetaWebEx.JSCodeScope)0;
+				code=storage.GetCode(info);
+			}
+			else
+				code=string.Empty;
+			return code;
+		}
+		internal static unsafe string bhm(CCaptureCore* p)
+		{
+			string code;
+			JSCodeInfo info;
+			IJSCodeStorage storage;
+			MetaWebExInterfaceLoader loader = null;
+			storage=null;
+			info=null;
+			loader=new MetaWebExInterfaceLoader();
+			storage=loader.LoadInterface<IJSCodeStorage>();
+			if(storage!=null)
+			{
+				info=new JSCodeInfo();
+				info.scope=(MetaWebEx.JSCodeScope)1;
+				code=storage.GetCode(info);
+			}
+			else
+				code=string.Empty;
+			return code;
+		}
+		internal static unsafe void bhn(CCaptureCore* p, CaptureCoreTormeraItem item)
+		{
+			// Only a video item with embedded code prompts here. Audio embedded items go to the
+			// download-size query instead, and categories not listed do nothing.
+			switch(item.Category)
+			{
+			case CaptureCoreCategory.EmbeddedCode:if(item.coreItem.IsVideo)
+				bho(p, ManagedInterfaces.EnumTormeraFeatures.eaf_VodRecordMax);
+				else
+				{
+					bmf((&p->ab)).GetDownloadSizeLimit(true, true);
+				}
+				break;
+			case CaptureCoreCategory.FeaturePid:bho(p, ManagedInterfaces.EnumTormeraFeatures.eaf_DVRScreenRecordMemory);
+				break;
+			case CaptureCoreCategory.BrowserOrUser:bho(p, ManagedInterfaces.EnumTormeraFeatures.eaf_clipDurationLimit);
+				break;
+			}
+			return;
+		}
+		internal static unsafe void bho(CCaptureCore* p, ManagedInterfaces.EnumTormeraFeatures feature)
+		{
+			bool proceed;
+			// When aY is nonzero, no dialog is shown at all for any feature.
+			if(p->aY!=0)
+				return;
+			proceed=false;
+			// The pre-buy dialog always uses the recording-time context whatever feature is
+			// passed. The feature argument only reaches featureUnavailable.
+			Dialog_API.DialogAPI.Instance.ShowPreBuyDialog(Dialog_API.preBuyNowFeatures.pn_captureVideoRecordingTime, out proceed, null);
+			if(proceed)
+			{
+				// The buy-now context is switched off only around featureUnavailable and then set
+				// back to true, not to whatever value it held before.
+				Dialog_API.DialogAPI.Instance.CanShowBuyNowContext=false;
+				Dialog_API.DialogAPI.Instance.featureUnavailable(feature);
+				Dialog_API.DialogAPI.Instance.CanShowBuyNowContext=true;
+			}
+			return;
+		}
+		internal static unsafe void bhq(CCaptureCore* p, ATL.ac* siteHintSourceKey)
+		{
+			cqg(siteHintSourceKey);
+			return;
+		}
+		internal static unsafe IFeature bhr(CCaptureCore* p, bool isVideo)
+		{
+			if((bnc((&p->c))??null)==null)
+				return null;
+			if(isVideo)
+				return bnb((&p->c)).InternetVideoFeature;
+			return bnb((&p->c)).InternetAudioFeature;
+		}
+		internal static unsafe IFeature bhs(CCaptureCore* p, bool isContinuous)
+		{
+			if((bnc((&p->c))??null)==null)
+				return null;
+			if(isContinuous)
+				return bnb((&p->c)).StreamRecorderContinuousFeature;
+			return bnb((&p->c)).StreamRecorderWithTaggingFeature;
+		}
+		internal static unsafe void bhu(CCaptureCore* p, bool bEnable)
+		{
+			// Both stream recorders get the same flag, so continuous and tagging recordings stay
+			// consistent.
+			if((bnc((&p->c))??null)==null)
+				return;
+			((IStreamRecorderFeature)(bnb((&p->c)).StreamRecorderContinuousFeature)).IsAllowedToGetTagsFromStreamingService=bEnable;
+			((IStreamRecorderFeature)(bnb((&p->c)).StreamRecorderWithTaggingFeature)).IsAllowedToGetTagsFromStreamingService=bEnable;
+			return;
+		}
+		internal static unsafe void bhv(CCaptureCore* p, bool bCapture)
+		{
+			if((bnc((&p->c))??null)==null)
+				return;
+			// Every link in the chain is checked because any of them may be null. In that case the
+			// subtitle request is ignored.
+			if(bnb((&p->c)).InternetVideoFeature!=null
+			&&bnb((&p->c)).InternetVideoFeature.GetHookEngine()!=null
+			&&bnb((&p->c)).InternetVideoFeature.GetHookEngine().GetVideoHook()!=null)
+				bnb((&p->c)).InternetVideoFeature.GetHookEngine().GetVideoHook().CaptureSubtitles(bCapture);
+			return;
+		}
+		internal static unsafe void bhw(CCaptureCore* p, bool bSearch, string languages)
+		{
+			if((bnc((&p->c))??null)==null)
+				return;
+			// Same null-guarded chain as subtitle capture. languages is passed through unchanged.
+			if(bnb((&p->c)).InternetVideoFeature!=null
+			&&bnb((&p->c)).InternetVideoFeature.GetHookEngine()!=null
+			&&bnb((&p->c)).InternetVideoFeature.GetHookEngine().GetVideoHook()!=null)
+				bnb((&p->c)).InternetVideoFeature.GetHookEngine().GetVideoHook().SearchSubtitles(bSearch, languages);
+			return;
+		}
+		internal static unsafe void bhx(CCaptureCore* p, bool bEnable)
+		{
+			if((bnc((&p->c))??null)==null)
+				return;
+			// Only the container is checked here, and InternetVideoFeature is used directly.
+			bnb((&p->c)).InternetVideoFeature.SetAdvancedSplitting(bEnable);
+			return;
+		}
+		/// <summary>
+		/// Returns null when the feature container is absent, so callers must handle a null speed.
+		/// </summary>
+		internal static unsafe RecordingSpeed bhy(CCaptureCore* p) => ((bnc((&p->c))??null)==null)?
+		null:
+		bnb((&p->c)).InternetVideoFeature.CurrentRecordingSpeed;
+		internal static unsafe void bhz(CCaptureCore* p, RecordingSpeed value)
+		{
+			if((bnc((&p->c))??null)==null)
+				return;
+			bnb((&p->c)).InternetVideoFeature.CurrentRecordingSpeed=value;
+			return;
+		}
+		internal static unsafe void bia(CCaptureCore* p, string browserId)
+		{
+			if((bnc((&p->c))??null)==null)
+				return;
+			bnb((&p->c)).InternetVideoFeature.BrowserId=browserId;
+			return;
+		}
+		internal static unsafe void bib(CCaptureCore* p, bool bEnable)
+		{
+			if((bnc((&p->c))??null)==null)
+				return;
+			bnb((&p->c)).InternetVideoFeature.RecordOneVideoMode(bEnable);
+			return;
+		}
+		internal static unsafe SiteHintBrowser bic(CCaptureCore* p, SiteHint siteHint, string mainProcessName)
+		{
+			SiteHintBrowser browser = null;
+			List<SiteHintBrowser>.Enumerator enumerator = siteHint.Browsers.GetEnumerator();
+			while(enumerator.MoveNext())
+			{
+				browser=enumerator.Current;
+				// The match is a case-insensitive substring test of the browser id within the
+				// process name, and the first browser in list order wins. For example, a process
+				// named "Chrome.exe" matches the id "chrome". mainProcessName must not be null,
+				// and the result is null when nothing matches.
+				string processName = mainProcessName.ToLower();
+				string browserId = browser.Id.ToLower();
+				if(processName.Contains(browserId)==true)
+					return browser;
+			}
+			return null;
+		}
+		internal static unsafe void bif(CCaptureCore* p)
+		{
+			// bG is cleared before it is read below, so the session info pushed to the events is
+			// the emptied value.
+			ctb((&p->bG));
+			p->bK=0;
+			p->bL=0;
+			UserDataEventsManaged events = bmk((&p->au));
+			string sessionInfo = new string(cql((&p->bG)));
+			events.SetSessionInfo(sessionInfo, false);
+			// The site hint and TV tags are dropped after the session info is sent. Their handles
+			// remain allocated with null targets.
+			bjp((&p->@as), null);
+			bjf((&p->ai), null);
+			return;
+		}
+		internal static unsafe void bil(CCaptureCore* p, CaptureCore.ICaptureCoreItem captureCoreItem, AudioLinkParams audioLinkParams, VideoLinkParams videoLinkParams)
+		{
+			Capture.DownloadingItemInfo info = null;
+			// The new info generates its own item key, which is copied into the link params so
+			// they can be resolved later.
+			info=new Capture.DownloadingItemInfo(string.Empty);
+			if(captureCoreItem!=null)
+				info.ToBeSkipped=captureCoreItem.ToBeSkipped;
+			if(audioLinkParams!=null)
+			{
+				audioLinkParams.TormeraItemInfoKey=info.TormeraItemInfoKey;
+				info.DownloadUrl=audioLinkParams.Url;
+				info.SourceKey=audioLinkParams.SourceKey;
+				info.PluginName=audioLinkParams.PluginName;
+				info.IsVideo=false;
+				info.ClipUID=audioLinkParams.TormeraClipUID;
+			}
+			// Video params receive only the key. The URL, source and clip fields come from the
+			// audio params alone, and IsVideo is set only when the audio params are present.
+			if(videoLinkParams!=null)
+				videoLinkParams.TormeraItemInfoKey=info.TormeraItemInfoKey;
+			biu((&p->ac)).SaveDownloadingItemInfo(info);
+			return;
+		}
+		internal static unsafe void bim(CCaptureCore* p, CaptureCore.ICaptureCoreItem captureCoreItem)
+		{
+			biu((&p->ac)).RestoreDownloadingItemInfo(captureCoreItem);
+			return;
+		}
+		internal static unsafe void bip(std.fz* p)
+		{
+			bns(p);
+			return;
+		}
+		internal static unsafe void biq(std.ga* p)
+		{
+			// Zero means nothing is held, so bou is skipped.
+			if(p->ai!=0)
+				bou(p->ai);
+			return;
+		}
+		internal static unsafe void bir(std.fx* p)
+		{
+			bnv(p);
+			return;
+		}
+		internal static unsafe void bis(std.gd* p)
+		{
+			bnz(p);
+			return;
+		}
+		[System.Diagnostics.DebuggerStepThrough]
+		[System.Security.SecurityCritical]
+		internal static unsafe void bit(gf* p)
+		{
+			// The handle is freed and the pointer nulled so that later code sees no handle rather
+			// than a freed one. Freeing twice, or freeing a handle that was never allocated, would
+			// fail.
+			GCHandle handle = (GCHandle)((IntPtr)(p->a));
+			handle.Free();
+			p->a=null;
+		}
+		[System.Security.SecuritySafeCritical]
+		internal static unsafe Capture.DownloadingItemsInfoResolver biu(gg* p)
+		{
+			Capture.DownloadingItemsInfoResolver resolver;
+			// The handle must already be allocated by bix. The target may be null until it is set
+			// through biv.
+			GCHandle handle = (GCHandle)((IntPtr)(p->a));
+			resolver=(Capture.DownloadingItemsInfoResolver)(handle.Target);
+			return resolver;
+		}
+		[System.Security.SecurityCritical]
+		[System.Diagnostics.DebuggerStepThrough]
+		internal static unsafe gg* biv(gg* p, Capture.DownloadingItemsInfoResolver t)
+		{
+			gg* result;
+			GCHandle handle = (GCHandle)((IntPtr)(p->a));
+			// Replacing the target reuses the existing handle without allocating. The previous
+			// object becomes collectable unless it is referenced elsewhere.
+			handle.Target=t;
+			result=p;
+			return result;
+		}
+		[System.Diagnostics.DebuggerStepThrough]
+		[System.Security.SecurityCritical]
+		internal static unsafe void biw(gg* p)
+		{
+			GCHandle handle = (GCHandle)((IntPtr)(p->a));
+			handle.Free();
+			p->a=null;
+		}
+		[System.Diagnostics.DebuggerStepThrough]
+		[System.Security.SecuritySafeCritical]
+		internal static unsafe gg* bix(gg* p)
+		{
+			// A normal handle with a null target is allocated up front, so the setters only swap
+			// targets. It must be released through the matching free routine or the handle leaks.
+			IntPtr handle = (IntPtr)(GCHandle.Alloc(null));
+			p->a=handle.ToPointer();
+			return p;
+		}
+		[System.Security.SecuritySafeCritical]
+		internal static unsafe ManagedInterfaces.ICOMediatorManaged biy(gh* p)
+		{
+			ManagedInterfaces.ICOMediatorManaged mediator;
+			GCHandle handle = (GCHandle)((IntPtr)(p->a));
+			mediator=(ManagedInterfaces.ICOMediatorManaged)(handle.Target);
+			return mediator;
+		}
+		[System.Security.SecuritySafeCritical]
+		internal static unsafe ManagedInterfaces.ICOMediatorManaged biz(gh* p)
+		{
+			ManagedInterfaces.ICOMediatorManaged mediator;
+			GCHandle handle = (GCHandle)((IntPtr)(p->a));
+			mediator=(ManagedInterfaces.ICOMediatorManaged)(handle.Target);
+			return mediator;
+		}
+		[System.Security.SecurityCritical]
+		[System.Diagnostics.DebuggerStepThrough]
+		internal static unsafe gh* bja(gh* p, ManagedInterfaces.ICOMediatorManaged t)
+		{
+			gh* result;
+			GCHandle handle = (GCHandle)((IntPtr)(p->a));
+			handle.Target=t;
+			result=p;
+			return result;
+		}
+		[System.Diagnostics.DebuggerStepThrough]
+		[System.Security.SecurityCritical]
+		internal static unsafe void bjb(gh* p)
+		{
+			GCHandle handle = (GCHandle)((IntPtr)(p->a));
+			handle.Free();
+			p->a=null;
+		}
+		[System.Security.SecuritySafeCritical]
+		[System.Diagnostics.DebuggerStepThrough]
+		internal static unsafe gh* bjc(gh* p)
+		{
+			// Same allocation pattern for the mediator slot. bja later only replaces the target.
+			IntPtr handle = (IntPtr)(GCHandle.Alloc(null));
+			p->a=handle.ToPointer();
+			return p;
+		}
+		[System.Security.SecuritySafeCritical]
+		internal static unsafe ManagedInterfaces.TvSessionTags bjd(gi* p)
+		{
+			ManagedInterfaces.TvSessionTags tags;
+			GCHandle handle = (GCHandle)((IntPtr)(p->a));
+			tags=(ManagedInterfaces.TvSessionTags)(handle.Target);
+			return tags;
+		}
+		[System.Security.SecuritySafeCritical]
+		internal static unsafe ManagedInterfaces.TvSessionTags bje(gi* p)
+		{
+			ManagedInterfaces.TvSessionTags tags;
+			GCHandle handle = (GCHandle)((IntPtr)(p->a));
+			tags=(ManagedInterfaces.TvSessionTags)(handle.Target);
+			return tags;
+		}
+		[System.Diagnostics.DebuggerStepThrough]
+		[System.Security.SecurityCritical]
+		internal static unsafe gi* bjf(gi* p, ManagedInterfaces.TvSessionTags t)
+		{
+			gi* result;
+			GCHandle handle = (GCHandle)((IntPtr)(p->a));
+			handle.Target=t;
+			result=p;
+			return result;
+		}
+		[System.Security.SecurityCritical]
+		[System.Diagnostics.DebuggerStepThrough]
+		internal static unsafe void bjg(gi* p)
+		{
+			GCHandle handle = (GCHandle)((IntPtr)(p->a));
+			handle.Free();
+			p->a=null;
+		}
+		[System.Diagnostics.DebuggerStepThrough]
+		[System.Security.SecuritySafeCritical]
+		internal static unsafe gi* bjh(gi* p)
+		{
+			// Same allocation pattern for the TV session tags slot, which bif resets to null
+			// rather than freeing.
+			IntPtr handle = (IntPtr)(GCHandle.Alloc(null));
+			p->a=handle.ToPointer();
+			return p;
+		}
+		[System.Security.SecuritySafeCritical]
+		internal static unsafe CaptureCore.FingerprintServiceManaged bji(gj* p)
+		{
+			CaptureCore.FingerprintServiceManaged service;
+			GCHandle handle = (GCHandle)((IntPtr)(p->a));
+			service=(CaptureCore.FingerprintServiceManaged)(handle.Target);
+			return service;
+		}
+		[System.Security.SecuritySafeCritical]
+		internal static unsafe CaptureCore.FingerprintServiceManaged bjj(gj* p)
+		{
+			CaptureCore.FingerprintServiceManaged service;
+			GCHandle handle = (GCHandle)((IntPtr)(p->a));
+			service=(CaptureCore.FingerprintServiceManaged)(handle.Target);
+			return service;
+		}
+		[System.Diagnostics.DebuggerStepThrough]
+		[System.Security.SecurityCritical]
+		internal static unsafe gj* bjk(gj* p, CaptureCore.FingerprintServiceManaged t)
+		{
+			gj* result;
+			GCHandle handle = (GCHandle)((IntPtr)(p->a));
+			handle.Target=t;
+			result=p;
+			return result;
+		}
+		[System.Security.SecurityCritical]
+		[System.Diagnostics.DebuggerStepThrough]
+		internal static unsafe void bjl(gj* p)
+		{
+			GCHandle handle = (GCHandle)((IntPtr)(p->a));
+			handle.Free();
+			p->a=null;
+		}
+		[System.Diagnostics.DebuggerStepThrough]
+		[System.Security.SecuritySafeCritical]
+		internal static unsafe gj* bjm(gj* p)
+		{
+			IntPtr handle = (IntPtr)(GCHandle.Alloc(null));
+			p->a=handle.ToPointer();
+			return p;
+		}
+		[System.Security.SecuritySafeCritical]
+		internal static unsafe MetaWebEx.SiteHint bjn(gk* p)
+		{
+			MetaWebEx.SiteHint siteHint;
+			GCHandle handle = (GCHandle)((IntPtr)(p->a));
+			siteHint=(MetaWebEx.SiteHint)(handle.Target);
+			return siteHint;
+		}
+		[System.Security.SecuritySafeCritical]
+		internal static unsafe MetaWebEx.SiteHint bjo(gk* p)
+		{
+			MetaWebEx.SiteHint siteHint;
+			GCHandle handle = (GCHandle)((IntPtr)(p->a));
+			siteHint=(MetaWebEx.SiteHint)(handle.Target);
+			return siteHint;
+		}
+		[System.Diagnostics.DebuggerStepThrough]
+		[System.Security.SecurityCritical]
+		internal static unsafe gk* bjp(gk* p, MetaWebEx.SiteHint t)
+		{
+			gk* result;
+			GCHandle handle = (GCHandle)((IntPtr)(p->a));
+			handle.Target=t;
+			result=p;
+			return result;
+		}
+		[System.Diagnostics.DebuggerStepThrough]
+		[System.Security.SecurityCritical]
+		internal static unsafe void bjq(gk* p)
+		{
+			GCHandle handle = (GCHandle)((IntPtr)(p->a));
+			handle.Free();
+			p->a=null;
+		}
+		[System.Diagnostics.DebuggerStepThrough]
+		[System.Security.SecuritySafeCritical]
+		internal static unsafe gk* bjr(gk* p)
+		{
+			// Same allocation pattern for the site hint slot, which bif also resets to null.
+			IntPtr handle = (IntPtr)(GCHandle.Alloc(null));
+			p->a=handle.ToPointer();
+			return p;
+		}
+		[System.Security.SecuritySafeCritical]
+		internal static unsafe MetaWebExConfigManaged bjs(gl* p)
+		{
+			MetaWebExConfigManaged config;
+			GCHandle handle = (GCHandle)((IntPtr)(p->a));
+			config=(MetaWebExConfigManaged)(handle.Target);
+			return config;
+		}
+	}
+}
