@@ -1,0 +1,59 @@
+// The host's part: it makes a core, puts in what the engine hands over, and runs some jobs.
+using System;
+using System.Runtime.InteropServices;
+using CaptureCore;
+using MetaWebEx;
+
+unsafe
+{
+	CCaptureCore* core = (CCaptureCore*)NativeMemory.AllocZeroed((nuint)sizeof(CCaptureCore));
+	Module1.bfy(core, new CaptureFeatures(), new ManagedInterfaces.FeatureLimits());
+	JSCodeStorage storage = new JSCodeStorage();
+	storage.code[(JSCodeScope)0]="console.log('page');";
+	storage.code[(JSCodeScope)1]="console.log('frame');";
+	MetaWebExInterfaceLoader.Register<IJSCodeStorage>(storage);
+	MetaWebExInterfaceLoader.Register<IAudioCore>(new AudioCore());
+	Module1.bnj((&core->aD)).featureStates=new Capture.FeatureStates();
+	core->ad=1;
+	core->ae=1;
+
+	CaptureCoreItem videoItem = new CaptureCoreItem { IsVideo=true };
+	CaptureCoreItem audioItem = new CaptureCoreItem { HasUserDescription=true, ToBeSkipped=true };
+	CaptureCoreTormeraItem video = new CaptureCoreTormeraItem { Id=1, coreItem=videoItem, mweItem=new MetaWebExItem(), Category=CaptureCoreCategory.EmbeddedCode };
+	CaptureCoreTormeraItem audio = new CaptureCoreTormeraItem { Id=2, coreItem=audioItem, mweItem=new MetaWebExItem(), Category=CaptureCoreCategory.AnnotationItem };
+	Module1.bgw(core, video);
+	Module1.bgw(core, audio);
+	Console.WriteLine("bfz: unknown "+Module1.bfz(core, 3)+", video "+Module1.bfz(core, 1)+", audio "+Module1.bfz(core, 2));
+	ManagedConfig.MetaWebConfig.Instance.AutoRecordVideo=true;
+	Console.WriteLine("bhg: video "+Module1.bhg(core, video)+", audio "+Module1.bhg(core, audio));
+	Console.WriteLine("bgr: "+Module1.bgr(core));
+
+	ATL.ac artist, album, genre;
+	artist.a.a=(char*)Marshal.StringToHGlobalUni("The Artist");
+	album.a.a=(char*)Marshal.StringToHGlobalUni("The Album");
+	genre.a.a=(char*)Marshal.StringToHGlobalUni("Jazz");
+	Module1.bgz(core, &artist, &album, 2026, &genre, 1, true);
+	SessionTags tags = ((StreamRecorderFeature)Module1.bhs(core, false)).tags;
+	Console.WriteLine("bgz: "+tags.Artist+" / "+tags.Album+" / "+tags.Year+" / "+tags.Genre+" / "+tags.TrackNumber);
+	Module1.cqg(&artist);
+	Module1.cqg(&album);
+	Module1.cqg(&genre);
+
+	SiteHint siteHint = new SiteHint();
+	siteHint.Browsers.Add(new SiteHintBrowser { Id="firefox" });
+	siteHint.Browsers.Add(new SiteHintBrowser { Id="chrome" });
+	Console.WriteLine("bic: "+Module1.bic(core, siteHint, "Chrome.exe").Id);
+
+	AudioLinkParams link = new AudioLinkParams { Url="https://example.com/song.mp3" };
+	Module1.bil(core, audioItem, link, null);
+	audioItem.ToBeSkipped=false;
+	audioItem.TormeraItemInfoKey=link.TormeraItemInfoKey;
+	Module1.bim(core, audioItem);
+	Console.WriteLine("bil: key "+link.TormeraItemInfoKey+"; bim: to be skipped "+audioItem.ToBeSkipped);
+	Console.WriteLine("bhl: "+Module1.bhl(core)+" bhm: "+Module1.bhm(core));
+
+	Module1.bhn(core, video);
+	Module1.bmk((&core->au)).SessionInfoChanged+=(info, value) => Console.WriteLine("bif: session info \""+info+"\"");
+	Module1.bif(core);
+	NativeMemory.Free(core);
+}
