@@ -1,0 +1,486 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+using Capture;
+using Dialog_API;
+using ManagedConfig;
+using ManagedInterfaces;
+using MetaWebEx;
+using Xunit;
+
+// The stand-ins keep static state: the dialogs, the configuration and the loader.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace CaptureCore.Tests
+{
+	public unsafe class CoreTests : IDisposable
+	{
+		readonly List<IntPtr> cores = new List<IntPtr>();
+		readonly CaptureFeatures features = new CaptureFeatures();
+		readonly FeatureLimits limits = new FeatureLimits();
+		readonly CCaptureCore* p;
+		readonly DialogAPI dialog = DialogAPI.Instance;
+
+		public CoreTests()
+		{
+			p=Make(features);
+			Module1.bnj((&p->aD)).featureStates=new FeatureStates();
+			p->ad=1;
+			p->ae=1;
+			dialog.answer=false;
+			dialog.askedContext=null;
+			dialog.unavailableFeature=null;
+			dialog.CanShowBuyNowContext=true;
+			MetaWebConfig.Instance.AutoRecordVideo=false;
+			MetaWebConfig.Instance.AutoMediaMp3Links=false;
+			MetaWebConfig.Instance.AutoRecordSoundcardCapture=false;
+			MetaWebExInterfaceLoader.Register<IJSCodeStorage>(null);
+			MetaWebExInterfaceLoader.Register<IAudioCore>(null);
+		}
+
+		/// <summary>
+		/// A zeroed core in native memory, made by the core's constructor as the host makes it.
+		/// </summary>
+		CCaptureCore* Make(CaptureFeatures containerOrNull)
+		{
+			CCaptureCore* core = (CCaptureCore*)NativeMemory.AllocZeroed((nuint)sizeof(CCaptureCore));
+			cores.Add((IntPtr)core);
+			return Module1.bfy(core, containerOrNull, limits);
+		}
+
+		public void Dispose()
+		{
+			foreach(IntPtr core in cores)
+				NativeMemory.Free((void*)core);
+		}
+
+		static CaptureCoreTormeraItem Item(int id, CaptureCoreCategory category, bool isVideo, bool isEditMode = false, bool hasUserDescription = false)
+			=> new CaptureCoreTormeraItem { Id=id, Category=category, mweItem=new MetaWebExItem(), coreItem=new CaptureCoreItem { IsVideo=isVideo, IsEditMode=isEditMode, HasUserDescription=hasUserDescription } };
+
+		StreamRecorderFeature Tagging => (StreamRecorderFeature)features.StreamRecorderWithTaggingFeature;
+
+		// One test a job (shared/JOBS.md).
+
+		[Fact]
+		public void Job01_NewItemsReachTheManagerAndTheDescriptionCheckFollowsThem()
+		{
+			CaptureCoreTormeraItem item = Item(1, CaptureCoreCategory.EmbeddedCode, true);
+			Module1.bgw(p, item);
+			Module1.bgw(p, Item(2, CaptureCoreCategory.EmbeddedCode, true, isEditMode: true));
+			Module1.bgw(p, Item(3, CaptureCoreCategory.EmbeddedCode, true, hasUserDescription: true));
+			Assert.Same(item, Module1.bnj((&p->aD)).GetItem(1));
+			Assert.True(Module1.bfz(p, 9));
+			Assert.True(Module1.bfz(p, 1));
+			Assert.False(Module1.bfz(p, 2));
+			Assert.False(Module1.bfz(p, 3));
+		}
+
+		[Fact]
+		public void Job02_StreamingProcessesAreTrackedByProcessId()
+		{
+			Module1.bga(p, new IMetaWebExListener.StreamingProcessInfo { ProcessId=7 });
+			Module1.bga(p, new IMetaWebExListener.StreamingProcessInfo { ProcessId=8 });
+			Module1.bgb(p, new IMetaWebExListener.StreamingProcessInfo { ProcessId=7 });
+			Assert.Equal(new[] { 8 }, Module1.bnj((&p->aD)).streamingProcesses.ConvertAll(info => info.ProcessId));
+		}
+
+		[Fact]
+		public void Job03_SoundcardReadyWithAaGoesOnToTheRecording()
+		{
+			p->aa=1;
+			Module1.bgc(p, FeatureState.Waiting);
+			Assert.Equal(FeatureState.Waiting, Module1.bnj((&p->aD)).featureStates.RecordSoundcardFeatureState);
+			Assert.Equal(0, p->u0.a);
+			Module1.bgc(p, FeatureState.Ready);
+			Assert.Equal(FeatureState.Ready, Module1.bnj((&p->aD)).featureStates.RecordSoundcardFeatureState);
+			Assert.Equal(1, p->u0.a);
+		}
+
+		[Fact]
+		public void Job04_ScreenCaptureStatesOnTheListenerPartAndThePromptAtTheTimeLimit()
+		{
+			CCaptureCore* listener = (CCaptureCore*)(&p->b);
+			FeatureStates states = Module1.bnj((&p->aD)).featureStates;
+			dialog.answer=true;
+			Module1.bgd(listener);
+			Assert.Equal(FeatureState.Waiting, states.ScreenCaptureFeatureState);
+			Module1.bge(listener);
+			Assert.Equal(FeatureState.Capturing, states.ScreenCaptureFeatureState);
+			Module1.bgf(listener, false);
+			Assert.Equal(FeatureState.Ready, states.ScreenCaptureFeatureState);
+			Assert.Null(dialog.askedContext);
+			Module1.bge(listener);
+			Module1.bgf(listener, true);
+			Assert.Equal(FeatureState.Ready, states.ScreenCaptureFeatureState);
+			Assert.Equal(EnumTormeraFeatures.eaf_DVRScreenRecordMemory, dialog.unavailableFeature);
+		}
+
+		[Fact]
+		public void Job05_ActiveRecordingCountsOnlyEnabledKinds()
+		{
+			Module1.bgw(p, Item(1, CaptureCoreCategory.EmbeddedCode, true));
+			Assert.True(Module1.bgr(p));
+			p->ae=0;
+			Assert.False(Module1.bgr(p));
+			Assert.True(Module1.bgx(p));
+			p->ad=0;
+			Assert.False(Module1.bgx(p));
+		}
+
+		[Fact]
+		public void Job06_AutoRecordTakesTheItemsAttributeElseTheConfiguration()
+		{
+			CaptureCoreTormeraItem item = Item(1, CaptureCoreCategory.EmbeddedCode, true);
+			Assert.False(Module1.bhg(p, item));
+			item.mweItem.Attribs.IsAutoRecordable=true;
+			Assert.True(Module1.bhg(p, item));
+			item.mweItem.Attribs.IsAutoRecordable=false;
+			MetaWebConfig.Instance.AutoRecordVideo=true;
+			Assert.True(Module1.bhg(p, item));
+		}
+
+		[Fact]
+		public void Job07_DownloadResultCountsSuccessAndAFinalizingFatalError()
+		{
+			CaptureCoreTormeraItem item = Item(1, CaptureCoreCategory.EmbeddedCode, true);
+			Assert.True(Module1.bhc(p, EOperationResult.eorSuccess, item));
+			Assert.False(Module1.bhc(p, EOperationResult.eorFatalError, item));
+			Assert.False(Module1.bhc(p, (EOperationResult)2, item));
+			item.FinalizeIt=true;
+			Assert.True(Module1.bhc(p, EOperationResult.eorFatalError, item));
+		}
+
+		[Fact]
+		public void Job08_AReachedLimitPromptsTheUnpaidCopy()
+		{
+			Module1.bhn(p, Item(1, CaptureCoreCategory.EmbeddedCode, true));
+			Assert.Equal(preBuyNowFeatures.pn_captureVideoRecordingTime, dialog.askedContext);
+			Assert.Null(dialog.unavailableFeature);
+			Assert.False(limits.messageShown);
+			Module1.bhn(p, Item(2, CaptureCoreCategory.EmbeddedCode, false));
+			Assert.True(limits.messageShown);
+		}
+
+		[Fact]
+		public void Job09_SessionTagsFromNativeStringsReachTheTaggingRecorder()
+		{
+			ATL.ac artist, album, genre;
+			artist.a.a=(char*)Marshal.StringToHGlobalUni("Artist");
+			album.a.a=(char*)Marshal.StringToHGlobalUni("Album");
+			genre.a.a=null;
+			Module1.bgz(p, &artist, &album, 2026, &genre, 4, true);
+			Module1.cqg(&artist);
+			Module1.cqg(&album);
+			SessionTags tags = Tagging.tags;
+			Assert.Equal(("Artist", "Album", 2026, "", 4, true), (tags.Artist, tags.Album, tags.Year, tags.Genre, tags.TrackNumber, tags.AutoIncrementTrackNumber));
+			Module1.bhb(p, true);
+			Assert.True(Tagging.tagsActive);
+			TvSessionTags tvTags = new TvSessionTags();
+			Module1.bha(p, tvTags);
+			Assert.Same(tvTags, Module1.bjd((&p->ai)));
+		}
+
+		[Fact]
+		public void Job10_TagsFromTheStreamingServiceReachBothRecorders()
+		{
+			Module1.bhu(p, true);
+			Assert.True(((IStreamRecorderFeature)features.StreamRecorderContinuousFeature).IsAllowedToGetTagsFromStreamingService);
+			Assert.True(Tagging.IsAllowedToGetTagsFromStreamingService);
+		}
+
+		[Fact]
+		public void Job11_FeatureLookup()
+		{
+			Assert.Same(features.InternetVideoFeature, Module1.bhr(p, true));
+			Assert.Same(features.InternetAudioFeature, Module1.bhr(p, false));
+			Assert.Same(features.StreamRecorderContinuousFeature, Module1.bhs(p, true));
+			Assert.Same(features.StreamRecorderWithTaggingFeature, Module1.bhs(p, false));
+		}
+
+		[Fact]
+		public void Job12_SubtitleRequestsReachTheVideoHook()
+		{
+			Module1.bhv(p, true);
+			Module1.bhw(p, true, "en,de");
+			VideoHook hook = features.InternetVideoFeature.GetHookEngine().GetVideoHook();
+			Assert.True(hook.captureSubtitles);
+			Assert.True(hook.searchSubtitles);
+			Assert.Equal("en,de", hook.languages);
+		}
+
+		[Fact]
+		public void Job13_VideoSettingsReachTheVideoFeature()
+		{
+			RecordingSpeed speed = new RecordingSpeed();
+			Module1.bhx(p, true);
+			Module1.bhz(p, speed);
+			Module1.bia(p, "firefox");
+			Module1.bib(p, true);
+			InternetVideoFeature video = features.InternetVideoFeature;
+			Assert.Same(speed, Module1.bhy(p));
+			Assert.True(video.advancedSplitting);
+			Assert.Equal("firefox", video.browserId);
+			Assert.True(video.oneVideoMode);
+		}
+
+		[Fact]
+		public void Job14_BrowserFromSiteHint()
+		{
+			SiteHint siteHint = new SiteHint();
+			siteHint.Browsers.Add(new SiteHintBrowser { Id="firefox" });
+			siteHint.Browsers.Add(new SiteHintBrowser { Id="Chrome" });
+			siteHint.Browsers.Add(new SiteHintBrowser { Id="chrome.exe" });
+			Assert.Same(siteHint.Browsers[1], Module1.bic(p, siteHint, "CHROME.EXE"));
+			Assert.Null(Module1.bic(p, siteHint, "opera.exe"));
+		}
+
+		[Fact]
+		public void Job15_SessionResetEmptiesAndPushesTheSessionInfo()
+		{
+			string pushed = null;
+			bool? value = null;
+			Module1.bmk((&p->au)).SessionInfoChanged+=(info, flag) => { pushed=info; value=flag; };
+			p->bG.a=(char*)Marshal.StringToHGlobalUni("session");
+			p->bK=3;
+			p->bL=4;
+			Module1.bjp((&p->@as), new SiteHint());
+			Module1.bjf((&p->ai), new TvSessionTags());
+			Module1.bif(p);
+			Marshal.FreeHGlobal((IntPtr)p->bG.a);
+			Assert.Equal("", pushed);
+			Assert.False(value);
+			Assert.Equal((0, 0), (p->bK, p->bL));
+			Assert.Null(Module1.bjn((&p->@as)));
+			Assert.Null(Module1.bjd((&p->ai)));
+		}
+
+		[Fact]
+		public void Job16_DownloadingItemInfoIsSavedAndRestored()
+		{
+			CaptureCoreItem item = new CaptureCoreItem { ToBeSkipped=true };
+			AudioLinkParams audio = new AudioLinkParams { Url="https://example.com/a.mp3", SourceKey="source", PluginName="plugin", TormeraClipUID="clip" };
+			VideoLinkParams video = new VideoLinkParams();
+			Module1.bil(p, item, audio, video);
+			Assert.False(string.IsNullOrEmpty(audio.TormeraItemInfoKey));
+			Assert.Equal(audio.TormeraItemInfoKey, video.TormeraItemInfoKey);
+			DownloadingItemInfo info = Module1.biu((&p->ac)).infos[audio.TormeraItemInfoKey];
+			Assert.Equal(("https://example.com/a.mp3", "source", "plugin", "clip", false), (info.DownloadUrl, info.SourceKey, info.PluginName, info.ClipUID, info.IsVideo));
+			item.ToBeSkipped=false;
+			item.TormeraItemInfoKey=audio.TormeraItemInfoKey;
+			Module1.bim(p, item);
+			Assert.True(item.ToBeSkipped);
+		}
+
+		[Fact]
+		public void Job17_InterfacesFromMetaWebEx()
+		{
+			AudioCore audioCore = new AudioCore();
+			JSCodeStorage storage = new JSCodeStorage();
+			storage.code[(JSCodeScope)0]="page();";
+			storage.code[(JSCodeScope)1]="frame();";
+			MetaWebExInterfaceLoader.Register<IAudioCore>(audioCore);
+			MetaWebExInterfaceLoader.Register<IJSCodeStorage>(storage);
+			Assert.Same(audioCore, Module1.bgl(p));
+			Assert.Equal("page();", Module1.bhl(p));
+			Assert.Equal("frame();", Module1.bhm(p));
+		}
+
+		[Fact]
+		public void Job18_NativeParts()
+		{
+			COMediatorManaged mediator = new COMediatorManaged();
+			Module1.bgu(p, mediator);
+			Assert.Same(mediator, Module1.biy((&p->ah)));
+			IDomainRecognizerNative recognizer;
+			p->b8=&recognizer;
+			Assert.True(Module1.bgv(p)==&recognizer);
+			Assert.True(Module1.bhk(p)==&p->ak);
+			ATL.ac key;
+			key.a.a=(char*)Marshal.StringToHGlobalUni("key");
+			Module1.bhq(p, &key);
+			Assert.True(key.a.a==null);
+		}
+
+		[Fact]
+		public void Job19_HandleSlotsAreAllocatedReadSetAndFreed()
+		{
+			DownloadingItemsInfoResolver resolver = new DownloadingItemsInfoResolver();
+			gg g;
+			Module1.biv(Module1.bix(&g), resolver);
+			Assert.Same(resolver, Module1.biu(&g));
+			Module1.biw(&g);
+			Assert.True(g.a==null);
+			COMediatorManaged mediator = new COMediatorManaged();
+			gh h;
+			Module1.bja(Module1.bjc(&h), mediator);
+			Assert.Same(mediator, Module1.biz(&h));
+			Module1.bjb(&h);
+			Assert.True(h.a==null);
+			TvSessionTags tags = new TvSessionTags();
+			gi i;
+			Module1.bjf(Module1.bjh(&i), tags);
+			Assert.Same(tags, Module1.bje(&i));
+			Module1.bjg(&i);
+			Assert.True(i.a==null);
+			FingerprintServiceManaged service = new FingerprintServiceManaged();
+			gj j;
+			Module1.bjk(Module1.bjm(&j), service);
+			Assert.Same(service, Module1.bji(&j));
+			Assert.Same(service, Module1.bjj(&j));
+			Module1.bjl(&j);
+			Assert.True(j.a==null);
+			SiteHint siteHint = new SiteHint();
+			gk k;
+			Module1.bjp(Module1.bjr(&k), siteHint);
+			Assert.Same(siteHint, Module1.bjo(&k));
+			Module1.bjq(&k);
+			Assert.True(k.a==null);
+			MetaWebExConfigManaged config = new MetaWebExConfigManaged();
+			gl l;
+			l.a=((IntPtr)GCHandle.Alloc(config)).ToPointer();
+			Assert.Same(config, Module1.bjs(&l));
+			gf f;
+			f.a=l.a;
+			Module1.bit(&f);
+			Assert.True(f.a==null);
+		}
+
+		[Fact]
+		public void Job20_HeldNativeStorageIsReleased()
+		{
+			std.fz fz;
+			std.fx fx;
+			std.gd gd;
+			fz.a.ai=Marshal.AllocHGlobal(16);
+			fx.a.ai=Marshal.AllocHGlobal(16);
+			gd.a.ai=Marshal.AllocHGlobal(16);
+			Module1.bip(&fz);
+			Module1.bir(&fx);
+			Module1.bis(&gd);
+			Assert.Equal((0, 0, 0), (fz.a.ai, fx.a.ai, gd.a.ai));
+		}
+
+		// The rules and branches the jobs rest on.
+
+		[Fact]
+		public void SoundcardStateWithoutAaOrWithoutFeatureStates()
+		{
+			Module1.bgc(p, FeatureState.Ready);
+			Assert.Equal(0, p->u0.a);
+			Module1.bnj((&p->aD)).featureStates=null;
+			p->aa=1;
+			Module1.bgc(p, FeatureState.Ready);
+			Assert.Equal(1, p->u0.a);
+		}
+
+		[Fact]
+		public void ActiveRecordingOfAudioIsGatedByAd()
+		{
+			Module1.bgw(p, Item(1, CaptureCoreCategory.AnnotationItem, false));
+			p->ad=0;
+			Assert.False(Module1.bgr(p));
+			p->ad=1;
+			p->ae=0;
+			Assert.True(Module1.bgr(p));
+		}
+
+		[Fact]
+		public void AutoRecordByCategoryAndKind()
+		{
+			MetaWebConfig config = MetaWebConfig.Instance;
+			config.AutoMediaMp3Links=true;
+			Assert.True(Module1.bhh(p, CaptureCoreCategory.EmbeddedCode, false));
+			Assert.False(Module1.bhh(p, CaptureCoreCategory.EmbeddedCode, true));
+			config.AutoMediaMp3Links=false;
+			config.AutoRecordSoundcardCapture=true;
+			Assert.True(Module1.bhh(p, CaptureCoreCategory.AnnotationItem, true));
+			Assert.False(Module1.bhh(p, CaptureCoreCategory.FeaturePid, true));
+			config.AutoRecordSoundcardCapture=false;
+			config.AutoRecordVideo=true;
+			Assert.True(Module1.bhh(p, CaptureCoreCategory.FeaturePid, false));
+			Assert.True(Module1.bhh(p, CaptureCoreCategory.BrowserOrUser, false));
+			Assert.False(Module1.bhh(p, CaptureCoreCategory.AnnotationItem, true));
+			Assert.False(Module1.bhh(p, (CaptureCoreCategory)9, true));
+		}
+
+		[Fact]
+		public void LimitPromptsByCategory()
+		{
+			dialog.answer=true;
+			Module1.bhn(p, Item(1, CaptureCoreCategory.FeaturePid, true));
+			Assert.Equal(EnumTormeraFeatures.eaf_DVRScreenRecordMemory, dialog.unavailableFeature);
+			Module1.bhn(p, Item(2, CaptureCoreCategory.BrowserOrUser, true));
+			Assert.Equal(EnumTormeraFeatures.eaf_clipDurationLimit, dialog.unavailableFeature);
+			Module1.bhn(p, Item(3, CaptureCoreCategory.EmbeddedCode, true));
+			Assert.Equal(EnumTormeraFeatures.eaf_VodRecordMax, dialog.unavailableFeature);
+			dialog.askedContext=null;
+			Module1.bhn(p, Item(4, CaptureCoreCategory.AnnotationItem, true));
+			Assert.Null(dialog.askedContext);
+			Assert.False(limits.messageShown);
+		}
+
+		[Fact]
+		public void UpgradePromptIsSilencedByAyAndTurnsTheBuyNowContextOffAroundTheFeature()
+		{
+			dialog.answer=true;
+			p->aY=1;
+			Module1.bho(p, EnumTormeraFeatures.eaf_VodRecordMax);
+			Assert.Null(dialog.askedContext);
+			p->aY=0;
+			dialog.CanShowBuyNowContext=false;
+			Module1.bho(p, EnumTormeraFeatures.eaf_VodRecordMax);
+			Assert.Equal(EnumTormeraFeatures.eaf_VodRecordMax, dialog.unavailableFeature);
+			Assert.False(dialog.buyNowContextAtUnavailable);
+			Assert.True(dialog.CanShowBuyNowContext);
+		}
+
+		[Fact]
+		public void InterfacesFromMetaWebExWithNothingRegistered()
+		{
+			Assert.Null(Module1.bgl(p));
+			Assert.Equal("", Module1.bhl(p));
+			Assert.Equal("", Module1.bhm(p));
+		}
+
+		[Fact]
+		public void DownloadingItemInfoWithVideoParamsAloneAndWithoutItem()
+		{
+			VideoLinkParams video = new VideoLinkParams();
+			Module1.bil(p, null, null, video);
+			DownloadingItemInfo info = Module1.biu((&p->ac)).infos[video.TormeraItemInfoKey];
+			Assert.Equal((false, false, null), (info.ToBeSkipped, info.IsVideo, info.DownloadUrl));
+		}
+
+		[Fact]
+		public void WithoutTheFeatureContainer()
+		{
+			CCaptureCore* core = Make(null);
+			Assert.Null(Module1.bhr(core, true));
+			Assert.Null(Module1.bhs(core, true));
+			Assert.Null(Module1.bhy(core));
+			// The native strings are not read: null pointers would fail.
+			Module1.bgz(core, null, null, 0, null, 0, false);
+			Module1.bhb(core, true);
+			Module1.bhu(core, true);
+			Module1.bhv(core, true);
+			Module1.bhw(core, true, "en");
+			Module1.bhx(core, true);
+			Module1.bhz(core, new RecordingSpeed());
+			Module1.bia(core, "chrome");
+			Module1.bib(core, true);
+		}
+
+		[Fact]
+		public void SubtitleRequestsWithAMissingLinkAreIgnored()
+		{
+			features.InternetVideoFeature.hookEngine.videoHook=null;
+			Module1.bhv(p, true);
+			Module1.bhw(p, true, "en");
+			features.InternetVideoFeature.hookEngine=null;
+			Module1.bhv(p, true);
+			features.InternetVideoFeature=null;
+			Module1.bhw(p, true, "en");
+		}
+
+	}
+}
