@@ -427,10 +427,11 @@ namespace CaptureCore.Tests
 			Module1.bho(p, EnumTormeraFeatures.eaf_VodRecordMax);
 			Assert.Null(dialog.askedContext);
 			p->aY=0;
-			dialog.CanShowBuyNowContext=false;
 			Module1.bho(p, EnumTormeraFeatures.eaf_VodRecordMax);
 			Assert.Equal(EnumTormeraFeatures.eaf_VodRecordMax, dialog.unavailableFeature);
 			Assert.False(dialog.buyNowContextAtUnavailable);
+			dialog.CanShowBuyNowContext=false;
+			Module1.bho(p, EnumTormeraFeatures.eaf_VodRecordMax);
 			Assert.True(dialog.CanShowBuyNowContext);
 		}
 
@@ -481,6 +482,5 @@ namespace CaptureCore.Tests
 			features.InternetVideoFeature=null;
 			Module1.bhw(p, true, "en");
 		}
-
 	}
 }
