@@ -13,9 +13,9 @@ unsafe
 	storage.code[(JSCodeScope)1]="console.log('frame');";
 	MetaWebExInterfaceLoader.Register<IJSCodeStorage>(storage);
 	MetaWebExInterfaceLoader.Register<IAudioCore>(new AudioCore());
-	Module1.bnj((&core->aD)).featureStates=new Capture.FeatureStates();
-	core->ad=1;
-	core->ae=1;
+	Module1.bnj((&core->manager)).featureStates=new Capture.FeatureStates();
+	core->audioEnabled=1;
+	core->videoEnabled=1;
 
 	CaptureCoreItem videoItem = new CaptureCoreItem { IsVideo=true };
 	CaptureCoreItem audioItem = new CaptureCoreItem { HasUserDescription=true, ToBeSkipped=true };
@@ -28,7 +28,7 @@ unsafe
 	Console.WriteLine("bhg: video "+Module1.bhg(core, video)+", audio "+Module1.bhg(core, audio));
 	Console.WriteLine("bgr: "+Module1.bgr(core));
 
-	ATL.ac artist, album, genre;
+	ATL.CStringT artist, album, genre;
 	artist.a.a=(char*)Marshal.StringToHGlobalUni("The Artist");
 	album.a.a=(char*)Marshal.StringToHGlobalUni("The Album");
 	genre.a.a=(char*)Marshal.StringToHGlobalUni("Jazz");
@@ -53,7 +53,7 @@ unsafe
 	Console.WriteLine("bhl: "+Module1.bhl(core)+" bhm: "+Module1.bhm(core));
 
 	Module1.bhn(core, video);
-	Module1.bmk((&core->au)).SessionInfoChanged+=(info, value) => Console.WriteLine("bif: session info \""+info+"\"");
+	Module1.bmk((&core->userDataEvents)).SessionInfoChanged+=(info, value) => Console.WriteLine("bif: session info \""+info+"\"");
 	Module1.bif(core);
 	NativeMemory.Free(core);
 }

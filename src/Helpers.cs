@@ -11,18 +11,18 @@ namespace CaptureCore
 		/// </summary>
 		internal static unsafe CCaptureCore* bfy(CCaptureCore* p, MetaWebEx.CaptureFeatures features, ManagedInterfaces.FeatureLimits limits)
 		{
-			p->c.a=((IntPtr)(GCHandle.Alloc(features))).ToPointer();
+			p->features.a=((IntPtr)(GCHandle.Alloc(features))).ToPointer();
 			p->ab.a=((IntPtr)(GCHandle.Alloc(limits))).ToPointer();
-			p->au.a=((IntPtr)(GCHandle.Alloc(new UserDataEventsManaged()))).ToPointer();
-			p->aD.a=((IntPtr)(GCHandle.Alloc(new CaptureCoreManaged()))).ToPointer();
-			biv(bix((&p->ac)), new Capture.DownloadingItemsInfoResolver());
-			bjc((&p->ah));
-			bjh((&p->ai));
-			bjr((&p->@as));
+			p->userDataEvents.a=((IntPtr)(GCHandle.Alloc(new UserDataEventsManaged()))).ToPointer();
+			p->manager.a=((IntPtr)(GCHandle.Alloc(new CaptureCoreManaged()))).ToPointer();
+			biv(bix((&p->resolver)), new Capture.DownloadingItemsInfoResolver());
+			bjc((&p->mediator));
+			bjh((&p->tvSessionTags));
+			bjr((&p->siteHint));
 			return p;
 		}
 		[System.Security.SecuritySafeCritical]
-		internal static unsafe CaptureCoreManaged bnj(gp* p)
+		internal static unsafe CaptureCoreManaged bnj(ManagerSlot* p)
 		{
 			CaptureCoreManaged manager;
 			GCHandle handle = (GCHandle)((IntPtr)(p->a));
@@ -30,7 +30,7 @@ namespace CaptureCore
 			return manager;
 		}
 		[System.Security.SecuritySafeCritical]
-		internal static unsafe MetaWebEx.CaptureFeatures bnb(gm* p)
+		internal static unsafe MetaWebEx.CaptureFeatures bnb(FeaturesSlot* p)
 		{
 			MetaWebEx.CaptureFeatures features;
 			GCHandle handle = (GCHandle)((IntPtr)(p->a));
@@ -38,7 +38,7 @@ namespace CaptureCore
 			return features;
 		}
 		[System.Security.SecuritySafeCritical]
-		internal static unsafe MetaWebEx.CaptureFeatures bnc(gm* p)
+		internal static unsafe MetaWebEx.CaptureFeatures bnc(FeaturesSlot* p)
 		{
 			MetaWebEx.CaptureFeatures features;
 			GCHandle handle = (GCHandle)((IntPtr)(p->a));
@@ -54,7 +54,7 @@ namespace CaptureCore
 			return limits;
 		}
 		[System.Security.SecuritySafeCritical]
-		internal static unsafe UserDataEventsManaged bmk(go* p)
+		internal static unsafe UserDataEventsManaged bmk(UserDataEventsSlot* p)
 		{
 			UserDataEventsManaged events;
 			GCHandle handle = (GCHandle)((IntPtr)(p->a));
@@ -74,13 +74,13 @@ namespace CaptureCore
 		{
 			p->a=1;
 		}
-		internal static unsafe char* cql(ATL.ae* p)=>p->a;
-		internal static unsafe void ctb(ATL.ae* p)
+		internal static unsafe char* cql(ATL.CSimpleStringT* p)=>p->a;
+		internal static unsafe void ctb(ATL.CSimpleStringT* p)
 		{
 			if(p->a!=null)
 				p->a[0]='\0';
 		}
-		internal static unsafe void cqg(ATL.ac* p)
+		internal static unsafe void cqg(ATL.CStringT* p)
 		{
 			Marshal.FreeHGlobal((IntPtr)(p->a.a));
 			p->a.a=null;

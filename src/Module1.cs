@@ -14,7 +14,7 @@ namespace CaptureCore
 		/// </summary>
 		internal static unsafe bool bfz(CCaptureCore* p, int id)
 		{
-			CaptureCoreTormeraItem item = bnj((&p->aD)).GetItem(id);
+			CaptureCoreTormeraItem item = bnj((&p->manager)).GetItem(id);
 			if(item==null)
 				return true;
 			if(item.coreItem.IsEditMode)
@@ -25,20 +25,20 @@ namespace CaptureCore
 		{
 			StreamingProcessInfo info = null;
 			info=bqr(processInfo);
-			bnj((&p->aD)).OnStreamingProcessCreated(info);
+			bnj((&p->manager)).OnStreamingProcessCreated(info);
 			return;
 		}
 		internal static unsafe void bgb(CCaptureCore* p, IMetaWebExListener.StreamingProcessInfo processInfo)
 		{
 			StreamingProcessInfo info = null;
 			info=bqr(processInfo);
-			bnj((&p->aD)).OnStreamingProcessDestroyed(info);
+			bnj((&p->manager)).OnStreamingProcessDestroyed(info);
 			return;
 		}
 		internal static unsafe void bgc(CCaptureCore* p, Capture.FeatureState state)
 		{
-			if(null!=bnj((&p->aD)).featureStates)
-				bnj((&p->aD)).featureStates.RecordSoundcardFeatureState=state;
+			if(null!=bnj((&p->manager)).featureStates)
+				bnj((&p->manager)).featureStates.RecordSoundcardFeatureState=state;
 			// The feature state is stored first, and only a transition to Ready with aa nonzero
 			// goes on to bvi. Other states only update featureStates, which itself is skipped when
 			// it is null.
@@ -53,8 +53,8 @@ namespace CaptureCore
 			// the owning object. This only holds while that sub-object stays at offset 4 in the
 			// layout.
 			CCaptureCore* core = (CCaptureCore*)((byte*)p-4);
-			if(null!=bnj((&core->aD)).featureStates)
-				bnj((&core->aD)).featureStates.ScreenCaptureFeatureState=Capture.FeatureState.Waiting;
+			if(null!=bnj((&core->manager)).featureStates)
+				bnj((&core->manager)).featureStates.ScreenCaptureFeatureState=Capture.FeatureState.Waiting;
 			return;
 		}
 		internal static unsafe void bge(CCaptureCore* p)
@@ -62,8 +62,8 @@ namespace CaptureCore
 			// Same 4-byte adjustment as above. p is the embedded sub-object, not the CCaptureCore
 			// itself.
 			CCaptureCore* core = (CCaptureCore*)((byte*)p-4);
-			if(null!=bnj((&core->aD)).featureStates)
-				bnj((&core->aD)).featureStates.ScreenCaptureFeatureState=Capture.FeatureState.Capturing;
+			if(null!=bnj((&core->manager)).featureStates)
+				bnj((&core->manager)).featureStates.ScreenCaptureFeatureState=Capture.FeatureState.Capturing;
 			return;
 		}
 		internal static unsafe void bgf(CCaptureCore* p, bool timeLimitReached)
@@ -71,8 +71,8 @@ namespace CaptureCore
 			// Same 4-byte adjustment. Both the state update and the prompt below must use core,
 			// not p.
 			CCaptureCore* core = (CCaptureCore*)((byte*)p-4);
-			if(null!=bnj((&core->aD)).featureStates)
-				bnj((&core->aD)).featureStates.ScreenCaptureFeatureState=Capture.FeatureState.Ready;
+			if(null!=bnj((&core->manager)).featureStates)
+				bnj((&core->manager)).featureStates.ScreenCaptureFeatureState=Capture.FeatureState.Ready;
 			// A screen recording stopped by its time limit leads to the upgrade prompt for the DVR
 			// screen-record memory feature, after the state is already set to Ready.
 			if(timeLimitReached)
@@ -95,12 +95,12 @@ namespace CaptureCore
 			bool videoRecording;
 			bool audioRecording = false;
 			videoRecording=false;
-			// HasActiveRecording is queried only for the kinds enabled through ad or ae. A
-			// disabled kind counts as not recording even if items exist.
+			// HasActiveRecording is queried only for the kinds enabled through audioEnabled or
+			// videoEnabled. A disabled kind counts as not recording even if items exist.
 			if(bgx(p, false))
-				audioRecording=bnj((&p->aD)).HasActiveRecording(false);
+				audioRecording=bnj((&p->manager)).HasActiveRecording(false);
 			if(bgx(p, true))
-				videoRecording=bnj((&p->aD)).HasActiveRecording(true);
+				videoRecording=bnj((&p->manager)).HasActiveRecording(true);
 			return audioRecording==true
 			||videoRecording==true;
 		}
@@ -109,54 +109,54 @@ namespace CaptureCore
 		}
 		internal static unsafe void bgu(CCaptureCore* p, ManagedInterfaces.ICOMediatorManaged mediator)
 		{
-			bja((&p->ah), mediator);
+			bja((&p->mediator), mediator);
 			return;
 		}
-		internal static unsafe IDomainRecognizerNative* bgv(CCaptureCore* p)=>p->b8;
+		internal static unsafe IDomainRecognizerNative* bgv(CCaptureCore* p)=>p->domainRecognizer;
 		internal static unsafe void bgw(CCaptureCore* p, CaptureCoreTormeraItem item)
 		{
-			bnj((&p->aD)).OnNewItem(item);
+			bnj((&p->manager)).OnNewItem(item);
 			return;
 		}
 		/// <summary>
-		/// ae gates video and ad gates audio. Any nonzero value means enabled.
+		/// videoEnabled gates video and audioEnabled gates audio. Any nonzero value means enabled.
 		/// </summary>
 		internal static unsafe bool bgx(CCaptureCore* p, bool isVideo) => 
 		(isVideo)?
-		(p->ae!=0):
-		(p->ad!=0);
+		(p->videoEnabled!=0):
+		(p->audioEnabled!=0);
 		/// <summary>
 		/// True when at least one of audio or video is enabled.
 		/// </summary>
 		internal static unsafe bool bgx(CCaptureCore* p) => bgx(p, false)==true
 		||bgx(p, true)==true;
-		internal static unsafe void bgz(CCaptureCore* p, ATL.ac* artist, ATL.ac* album, int year, ATL.ac* genre, int trackNumber, bool autoIncrementTrackNumber)
+		internal static unsafe void bgz(CCaptureCore* p, ATL.CStringT* artist, ATL.CStringT* album, int year, ATL.CStringT* genre, int trackNumber, bool autoIncrementTrackNumber)
 		{
 			SessionTags tags = null;
 			// Tags are applied only when the feature container exists. Otherwise they are silently
 			// dropped and the native strings are never read.
-			if((bnc((&p->c))??null)!=null)
+			if((bnc((&p->features))??null)!=null)
 			{
 				tags=new SessionTags();
-				tags.Artist=new string(cql((ATL.ae*)artist));
-				tags.Album=new string(cql((ATL.ae*)album));
+				tags.Artist=new string(cql((ATL.CSimpleStringT*)artist));
+				tags.Album=new string(cql((ATL.CSimpleStringT*)album));
 				tags.Year=year;
-				tags.Genre=new string(cql((ATL.ae*)genre));
+				tags.Genre=new string(cql((ATL.CSimpleStringT*)genre));
 				tags.TrackNumber=trackNumber;
 				tags.AutoIncrementTrackNumber=autoIncrementTrackNumber;
-				((IStreamRecorderFeature)(bnb((&p->c)).StreamRecorderWithTaggingFeature)).SetSessionTags(tags);
+				((IStreamRecorderFeature)(bnb((&p->features)).StreamRecorderWithTaggingFeature)).SetSessionTags(tags);
 			}
 			return;
 		}
 		internal static unsafe void bha(CCaptureCore* p, ManagedInterfaces.TvSessionTags tags)
 		{
-			bjf((&p->ai), tags);
+			bjf((&p->tvSessionTags), tags);
 			return;
 		}
 		internal static unsafe void bhb(CCaptureCore* p, bool value)
 		{
-			if((bnc((&p->c))??null)!=null)
-				((IStreamRecorderFeature)(bnb((&p->c)).StreamRecorderWithTaggingFeature)).SetSessionTagsActive(value);
+			if((bnc((&p->features))??null)!=null)
+				((IStreamRecorderFeature)(bnb((&p->features)).StreamRecorderWithTaggingFeature)).SetSessionTagsActive(value);
 			return;
 		}
 		/// <summary>
@@ -199,7 +199,7 @@ namespace CaptureCore
 			}
 			return autoRecord;
 		}
-		internal static unsafe ICaptureCoreUDESignalManager* bhk(CCaptureCore* p)=>&p->ak;
+		internal static unsafe ICaptureCoreUDESignalManager* bhk(CCaptureCore* p)=>&p->udeSignalManager;
 		internal static unsafe string bhl(CCaptureCore* p)
 		{
 			string code;
@@ -282,93 +282,93 @@ namespace CaptureCore
 			}
 			return;
 		}
-		internal static unsafe void bhq(CCaptureCore* p, ATL.ac* siteHintSourceKey)
+		internal static unsafe void bhq(CCaptureCore* p, ATL.CStringT* siteHintSourceKey)
 		{
 			cqg(siteHintSourceKey);
 			return;
 		}
 		internal static unsafe IFeature bhr(CCaptureCore* p, bool isVideo)
 		{
-			if((bnc((&p->c))??null)==null)
+			if((bnc((&p->features))??null)==null)
 				return null;
 			if(isVideo)
-				return bnb((&p->c)).InternetVideoFeature;
-			return bnb((&p->c)).InternetAudioFeature;
+				return bnb((&p->features)).InternetVideoFeature;
+			return bnb((&p->features)).InternetAudioFeature;
 		}
 		internal static unsafe IFeature bhs(CCaptureCore* p, bool isContinuous)
 		{
-			if((bnc((&p->c))??null)==null)
+			if((bnc((&p->features))??null)==null)
 				return null;
 			if(isContinuous)
-				return bnb((&p->c)).StreamRecorderContinuousFeature;
-			return bnb((&p->c)).StreamRecorderWithTaggingFeature;
+				return bnb((&p->features)).StreamRecorderContinuousFeature;
+			return bnb((&p->features)).StreamRecorderWithTaggingFeature;
 		}
 		internal static unsafe void bhu(CCaptureCore* p, bool bEnable)
 		{
 			// Both stream recorders get the same flag, so continuous and tagging recordings stay
 			// consistent.
-			if((bnc((&p->c))??null)==null)
+			if((bnc((&p->features))??null)==null)
 				return;
-			((IStreamRecorderFeature)(bnb((&p->c)).StreamRecorderContinuousFeature)).IsAllowedToGetTagsFromStreamingService=bEnable;
-			((IStreamRecorderFeature)(bnb((&p->c)).StreamRecorderWithTaggingFeature)).IsAllowedToGetTagsFromStreamingService=bEnable;
+			((IStreamRecorderFeature)(bnb((&p->features)).StreamRecorderContinuousFeature)).IsAllowedToGetTagsFromStreamingService=bEnable;
+			((IStreamRecorderFeature)(bnb((&p->features)).StreamRecorderWithTaggingFeature)).IsAllowedToGetTagsFromStreamingService=bEnable;
 			return;
 		}
 		internal static unsafe void bhv(CCaptureCore* p, bool bCapture)
 		{
-			if((bnc((&p->c))??null)==null)
+			if((bnc((&p->features))??null)==null)
 				return;
 			// Every link in the chain is checked because any of them may be null. In that case the
 			// subtitle request is ignored.
-			if(bnb((&p->c)).InternetVideoFeature!=null
-			&&bnb((&p->c)).InternetVideoFeature.GetHookEngine()!=null
-			&&bnb((&p->c)).InternetVideoFeature.GetHookEngine().GetVideoHook()!=null)
-				bnb((&p->c)).InternetVideoFeature.GetHookEngine().GetVideoHook().CaptureSubtitles(bCapture);
+			if(bnb((&p->features)).InternetVideoFeature!=null
+			&&bnb((&p->features)).InternetVideoFeature.GetHookEngine()!=null
+			&&bnb((&p->features)).InternetVideoFeature.GetHookEngine().GetVideoHook()!=null)
+				bnb((&p->features)).InternetVideoFeature.GetHookEngine().GetVideoHook().CaptureSubtitles(bCapture);
 			return;
 		}
 		internal static unsafe void bhw(CCaptureCore* p, bool bSearch, string languages)
 		{
-			if((bnc((&p->c))??null)==null)
+			if((bnc((&p->features))??null)==null)
 				return;
 			// Same null-guarded chain as subtitle capture. languages is passed through unchanged.
-			if(bnb((&p->c)).InternetVideoFeature!=null
-			&&bnb((&p->c)).InternetVideoFeature.GetHookEngine()!=null
-			&&bnb((&p->c)).InternetVideoFeature.GetHookEngine().GetVideoHook()!=null)
-				bnb((&p->c)).InternetVideoFeature.GetHookEngine().GetVideoHook().SearchSubtitles(bSearch, languages);
+			if(bnb((&p->features)).InternetVideoFeature!=null
+			&&bnb((&p->features)).InternetVideoFeature.GetHookEngine()!=null
+			&&bnb((&p->features)).InternetVideoFeature.GetHookEngine().GetVideoHook()!=null)
+				bnb((&p->features)).InternetVideoFeature.GetHookEngine().GetVideoHook().SearchSubtitles(bSearch, languages);
 			return;
 		}
 		internal static unsafe void bhx(CCaptureCore* p, bool bEnable)
 		{
-			if((bnc((&p->c))??null)==null)
+			if((bnc((&p->features))??null)==null)
 				return;
 			// Only the container is checked here, and InternetVideoFeature is used directly.
-			bnb((&p->c)).InternetVideoFeature.SetAdvancedSplitting(bEnable);
+			bnb((&p->features)).InternetVideoFeature.SetAdvancedSplitting(bEnable);
 			return;
 		}
 		/// <summary>
 		/// Returns null when the feature container is absent, so callers must handle a null speed.
 		/// </summary>
-		internal static unsafe RecordingSpeed bhy(CCaptureCore* p) => ((bnc((&p->c))??null)==null)?
+		internal static unsafe RecordingSpeed bhy(CCaptureCore* p) => ((bnc((&p->features))??null)==null)?
 		null:
-		bnb((&p->c)).InternetVideoFeature.CurrentRecordingSpeed;
+		bnb((&p->features)).InternetVideoFeature.CurrentRecordingSpeed;
 		internal static unsafe void bhz(CCaptureCore* p, RecordingSpeed value)
 		{
-			if((bnc((&p->c))??null)==null)
+			if((bnc((&p->features))??null)==null)
 				return;
-			bnb((&p->c)).InternetVideoFeature.CurrentRecordingSpeed=value;
+			bnb((&p->features)).InternetVideoFeature.CurrentRecordingSpeed=value;
 			return;
 		}
 		internal static unsafe void bia(CCaptureCore* p, string browserId)
 		{
-			if((bnc((&p->c))??null)==null)
+			if((bnc((&p->features))??null)==null)
 				return;
-			bnb((&p->c)).InternetVideoFeature.BrowserId=browserId;
+			bnb((&p->features)).InternetVideoFeature.BrowserId=browserId;
 			return;
 		}
 		internal static unsafe void bib(CCaptureCore* p, bool bEnable)
 		{
-			if((bnc((&p->c))??null)==null)
+			if((bnc((&p->features))??null)==null)
 				return;
-			bnb((&p->c)).InternetVideoFeature.RecordOneVideoMode(bEnable);
+			bnb((&p->features)).InternetVideoFeature.RecordOneVideoMode(bEnable);
 			return;
 		}
 		internal static unsafe SiteHintBrowser bic(CCaptureCore* p, SiteHint siteHint, string mainProcessName)
@@ -391,18 +391,18 @@ namespace CaptureCore
 		}
 		internal static unsafe void bif(CCaptureCore* p)
 		{
-			// bG is cleared before it is read below, so the session info pushed to the events is
+			// sessionInfo is cleared before it is read below, so the session info pushed to the events is
 			// the emptied value.
-			ctb((&p->bG));
+			ctb((&p->sessionInfo));
 			p->bK=0;
 			p->bL=0;
-			UserDataEventsManaged events = bmk((&p->au));
-			string sessionInfo = new string(cql((&p->bG)));
+			UserDataEventsManaged events = bmk((&p->userDataEvents));
+			string sessionInfo = new string(cql((&p->sessionInfo)));
 			events.SetSessionInfo(sessionInfo, false);
 			// The site hint and TV tags are dropped after the session info is sent. Their handles
 			// remain allocated with null targets.
-			bjp((&p->@as), null);
-			bjf((&p->ai), null);
+			bjp((&p->siteHint), null);
+			bjf((&p->tvSessionTags), null);
 			return;
 		}
 		internal static unsafe void bil(CCaptureCore* p, CaptureCore.ICaptureCoreItem captureCoreItem, AudioLinkParams audioLinkParams, VideoLinkParams videoLinkParams)
@@ -426,12 +426,12 @@ namespace CaptureCore
 			// audio params alone, and IsVideo is set only when the audio params are present.
 			if(videoLinkParams!=null)
 				videoLinkParams.TormeraItemInfoKey=info.TormeraItemInfoKey;
-			biu((&p->ac)).SaveDownloadingItemInfo(info);
+			biu((&p->resolver)).SaveDownloadingItemInfo(info);
 			return;
 		}
 		internal static unsafe void bim(CCaptureCore* p, CaptureCore.ICaptureCoreItem captureCoreItem)
 		{
-			biu((&p->ac)).RestoreDownloadingItemInfo(captureCoreItem);
+			biu((&p->resolver)).RestoreDownloadingItemInfo(captureCoreItem);
 			return;
 		}
 		internal static unsafe void bip(std.fz* p)
@@ -468,7 +468,7 @@ namespace CaptureCore
 			p->a=null;
 		}
 		[System.Security.SecuritySafeCritical]
-		internal static unsafe Capture.DownloadingItemsInfoResolver biu(gg* p)
+		internal static unsafe Capture.DownloadingItemsInfoResolver biu(ResolverSlot* p)
 		{
 			Capture.DownloadingItemsInfoResolver resolver;
 			// The handle must already be allocated by bix. The target may be null until it is set
@@ -479,9 +479,9 @@ namespace CaptureCore
 		}
 		[System.Security.SecurityCritical]
 		[System.Diagnostics.DebuggerStepThrough]
-		internal static unsafe gg* biv(gg* p, Capture.DownloadingItemsInfoResolver t)
+		internal static unsafe ResolverSlot* biv(ResolverSlot* p, Capture.DownloadingItemsInfoResolver t)
 		{
-			gg* result;
+			ResolverSlot* result;
 			GCHandle handle = (GCHandle)((IntPtr)(p->a));
 			// Replacing the target reuses the existing handle without allocating. The previous
 			// object becomes collectable unless it is referenced elsewhere.
@@ -491,7 +491,7 @@ namespace CaptureCore
 		}
 		[System.Diagnostics.DebuggerStepThrough]
 		[System.Security.SecurityCritical]
-		internal static unsafe void biw(gg* p)
+		internal static unsafe void biw(ResolverSlot* p)
 		{
 			GCHandle handle = (GCHandle)((IntPtr)(p->a));
 			handle.Free();
@@ -499,7 +499,7 @@ namespace CaptureCore
 		}
 		[System.Diagnostics.DebuggerStepThrough]
 		[System.Security.SecuritySafeCritical]
-		internal static unsafe gg* bix(gg* p)
+		internal static unsafe ResolverSlot* bix(ResolverSlot* p)
 		{
 			// A normal handle with a null target is allocated up front, so the setters only swap
 			// targets. It must be released through the matching free routine or the handle leaks.
@@ -508,7 +508,7 @@ namespace CaptureCore
 			return p;
 		}
 		[System.Security.SecuritySafeCritical]
-		internal static unsafe ManagedInterfaces.ICOMediatorManaged biy(gh* p)
+		internal static unsafe ManagedInterfaces.ICOMediatorManaged biy(MediatorSlot* p)
 		{
 			ManagedInterfaces.ICOMediatorManaged mediator;
 			GCHandle handle = (GCHandle)((IntPtr)(p->a));
@@ -516,7 +516,7 @@ namespace CaptureCore
 			return mediator;
 		}
 		[System.Security.SecuritySafeCritical]
-		internal static unsafe ManagedInterfaces.ICOMediatorManaged biz(gh* p)
+		internal static unsafe ManagedInterfaces.ICOMediatorManaged biz(MediatorSlot* p)
 		{
 			ManagedInterfaces.ICOMediatorManaged mediator;
 			GCHandle handle = (GCHandle)((IntPtr)(p->a));
@@ -525,9 +525,9 @@ namespace CaptureCore
 		}
 		[System.Security.SecurityCritical]
 		[System.Diagnostics.DebuggerStepThrough]
-		internal static unsafe gh* bja(gh* p, ManagedInterfaces.ICOMediatorManaged t)
+		internal static unsafe MediatorSlot* bja(MediatorSlot* p, ManagedInterfaces.ICOMediatorManaged t)
 		{
-			gh* result;
+			MediatorSlot* result;
 			GCHandle handle = (GCHandle)((IntPtr)(p->a));
 			handle.Target=t;
 			result=p;
@@ -535,7 +535,7 @@ namespace CaptureCore
 		}
 		[System.Diagnostics.DebuggerStepThrough]
 		[System.Security.SecurityCritical]
-		internal static unsafe void bjb(gh* p)
+		internal static unsafe void bjb(MediatorSlot* p)
 		{
 			GCHandle handle = (GCHandle)((IntPtr)(p->a));
 			handle.Free();
@@ -543,7 +543,7 @@ namespace CaptureCore
 		}
 		[System.Security.SecuritySafeCritical]
 		[System.Diagnostics.DebuggerStepThrough]
-		internal static unsafe gh* bjc(gh* p)
+		internal static unsafe MediatorSlot* bjc(MediatorSlot* p)
 		{
 			// Same allocation pattern for the mediator slot. bja later only replaces the target.
 			IntPtr handle = (IntPtr)(GCHandle.Alloc(null));
@@ -551,7 +551,7 @@ namespace CaptureCore
 			return p;
 		}
 		[System.Security.SecuritySafeCritical]
-		internal static unsafe ManagedInterfaces.TvSessionTags bjd(gi* p)
+		internal static unsafe ManagedInterfaces.TvSessionTags bjd(TvSessionTagsSlot* p)
 		{
 			ManagedInterfaces.TvSessionTags tags;
 			GCHandle handle = (GCHandle)((IntPtr)(p->a));
@@ -559,7 +559,7 @@ namespace CaptureCore
 			return tags;
 		}
 		[System.Security.SecuritySafeCritical]
-		internal static unsafe ManagedInterfaces.TvSessionTags bje(gi* p)
+		internal static unsafe ManagedInterfaces.TvSessionTags bje(TvSessionTagsSlot* p)
 		{
 			ManagedInterfaces.TvSessionTags tags;
 			GCHandle handle = (GCHandle)((IntPtr)(p->a));
@@ -568,9 +568,9 @@ namespace CaptureCore
 		}
 		[System.Diagnostics.DebuggerStepThrough]
 		[System.Security.SecurityCritical]
-		internal static unsafe gi* bjf(gi* p, ManagedInterfaces.TvSessionTags t)
+		internal static unsafe TvSessionTagsSlot* bjf(TvSessionTagsSlot* p, ManagedInterfaces.TvSessionTags t)
 		{
-			gi* result;
+			TvSessionTagsSlot* result;
 			GCHandle handle = (GCHandle)((IntPtr)(p->a));
 			handle.Target=t;
 			result=p;
@@ -578,7 +578,7 @@ namespace CaptureCore
 		}
 		[System.Security.SecurityCritical]
 		[System.Diagnostics.DebuggerStepThrough]
-		internal static unsafe void bjg(gi* p)
+		internal static unsafe void bjg(TvSessionTagsSlot* p)
 		{
 			GCHandle handle = (GCHandle)((IntPtr)(p->a));
 			handle.Free();
@@ -586,7 +586,7 @@ namespace CaptureCore
 		}
 		[System.Diagnostics.DebuggerStepThrough]
 		[System.Security.SecuritySafeCritical]
-		internal static unsafe gi* bjh(gi* p)
+		internal static unsafe TvSessionTagsSlot* bjh(TvSessionTagsSlot* p)
 		{
 			// Same allocation pattern for the TV session tags slot, which bif resets to null
 			// rather than freeing.
@@ -595,7 +595,7 @@ namespace CaptureCore
 			return p;
 		}
 		[System.Security.SecuritySafeCritical]
-		internal static unsafe CaptureCore.FingerprintServiceManaged bji(gj* p)
+		internal static unsafe CaptureCore.FingerprintServiceManaged bji(FingerprintServiceSlot* p)
 		{
 			CaptureCore.FingerprintServiceManaged service;
 			GCHandle handle = (GCHandle)((IntPtr)(p->a));
@@ -603,7 +603,7 @@ namespace CaptureCore
 			return service;
 		}
 		[System.Security.SecuritySafeCritical]
-		internal static unsafe CaptureCore.FingerprintServiceManaged bjj(gj* p)
+		internal static unsafe CaptureCore.FingerprintServiceManaged bjj(FingerprintServiceSlot* p)
 		{
 			CaptureCore.FingerprintServiceManaged service;
 			GCHandle handle = (GCHandle)((IntPtr)(p->a));
@@ -612,9 +612,9 @@ namespace CaptureCore
 		}
 		[System.Diagnostics.DebuggerStepThrough]
 		[System.Security.SecurityCritical]
-		internal static unsafe gj* bjk(gj* p, CaptureCore.FingerprintServiceManaged t)
+		internal static unsafe FingerprintServiceSlot* bjk(FingerprintServiceSlot* p, CaptureCore.FingerprintServiceManaged t)
 		{
-			gj* result;
+			FingerprintServiceSlot* result;
 			GCHandle handle = (GCHandle)((IntPtr)(p->a));
 			handle.Target=t;
 			result=p;
@@ -622,7 +622,7 @@ namespace CaptureCore
 		}
 		[System.Security.SecurityCritical]
 		[System.Diagnostics.DebuggerStepThrough]
-		internal static unsafe void bjl(gj* p)
+		internal static unsafe void bjl(FingerprintServiceSlot* p)
 		{
 			GCHandle handle = (GCHandle)((IntPtr)(p->a));
 			handle.Free();
@@ -630,14 +630,14 @@ namespace CaptureCore
 		}
 		[System.Diagnostics.DebuggerStepThrough]
 		[System.Security.SecuritySafeCritical]
-		internal static unsafe gj* bjm(gj* p)
+		internal static unsafe FingerprintServiceSlot* bjm(FingerprintServiceSlot* p)
 		{
 			IntPtr handle = (IntPtr)(GCHandle.Alloc(null));
 			p->a=handle.ToPointer();
 			return p;
 		}
 		[System.Security.SecuritySafeCritical]
-		internal static unsafe MetaWebEx.SiteHint bjn(gk* p)
+		internal static unsafe MetaWebEx.SiteHint bjn(SiteHintSlot* p)
 		{
 			MetaWebEx.SiteHint siteHint;
 			GCHandle handle = (GCHandle)((IntPtr)(p->a));
@@ -645,7 +645,7 @@ namespace CaptureCore
 			return siteHint;
 		}
 		[System.Security.SecuritySafeCritical]
-		internal static unsafe MetaWebEx.SiteHint bjo(gk* p)
+		internal static unsafe MetaWebEx.SiteHint bjo(SiteHintSlot* p)
 		{
 			MetaWebEx.SiteHint siteHint;
 			GCHandle handle = (GCHandle)((IntPtr)(p->a));
@@ -654,9 +654,9 @@ namespace CaptureCore
 		}
 		[System.Diagnostics.DebuggerStepThrough]
 		[System.Security.SecurityCritical]
-		internal static unsafe gk* bjp(gk* p, MetaWebEx.SiteHint t)
+		internal static unsafe SiteHintSlot* bjp(SiteHintSlot* p, MetaWebEx.SiteHint t)
 		{
-			gk* result;
+			SiteHintSlot* result;
 			GCHandle handle = (GCHandle)((IntPtr)(p->a));
 			handle.Target=t;
 			result=p;
@@ -664,7 +664,7 @@ namespace CaptureCore
 		}
 		[System.Diagnostics.DebuggerStepThrough]
 		[System.Security.SecurityCritical]
-		internal static unsafe void bjq(gk* p)
+		internal static unsafe void bjq(SiteHintSlot* p)
 		{
 			GCHandle handle = (GCHandle)((IntPtr)(p->a));
 			handle.Free();
@@ -672,7 +672,7 @@ namespace CaptureCore
 		}
 		[System.Diagnostics.DebuggerStepThrough]
 		[System.Security.SecuritySafeCritical]
-		internal static unsafe gk* bjr(gk* p)
+		internal static unsafe SiteHintSlot* bjr(SiteHintSlot* p)
 		{
 			// Same allocation pattern for the site hint slot, which bif also resets to null.
 			IntPtr handle = (IntPtr)(GCHandle.Alloc(null));
@@ -680,7 +680,7 @@ namespace CaptureCore
 			return p;
 		}
 		[System.Security.SecuritySafeCritical]
-		internal static unsafe MetaWebExConfigManaged bjs(gl* p)
+		internal static unsafe MetaWebExConfigManaged bjs(MetaWebExConfigSlot* p)
 		{
 			MetaWebExConfigManaged config;
 			GCHandle handle = (GCHandle)((IntPtr)(p->a));

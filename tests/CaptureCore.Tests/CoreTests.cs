@@ -24,9 +24,9 @@ namespace CaptureCore.Tests
 		public CoreTests()
 		{
 			p=Make(features);
-			Module1.bnj((&p->aD)).featureStates=new FeatureStates();
-			p->ad=1;
-			p->ae=1;
+			Module1.bnj((&p->manager)).featureStates=new FeatureStates();
+			p->audioEnabled=1;
+			p->videoEnabled=1;
 			dialog.answer=false;
 			dialog.askedContext=null;
 			dialog.unavailableFeature=null;
@@ -68,7 +68,7 @@ namespace CaptureCore.Tests
 			Module1.bgw(p, item);
 			Module1.bgw(p, Item(2, CaptureCoreCategory.EmbeddedCode, true, isEditMode: true));
 			Module1.bgw(p, Item(3, CaptureCoreCategory.EmbeddedCode, true, hasUserDescription: true));
-			Assert.Same(item, Module1.bnj((&p->aD)).GetItem(1));
+			Assert.Same(item, Module1.bnj((&p->manager)).GetItem(1));
 			Assert.True(Module1.bfz(p, 9));
 			Assert.True(Module1.bfz(p, 1));
 			Assert.False(Module1.bfz(p, 2));
@@ -81,7 +81,7 @@ namespace CaptureCore.Tests
 			Module1.bga(p, new IMetaWebExListener.StreamingProcessInfo { ProcessId=7 });
 			Module1.bga(p, new IMetaWebExListener.StreamingProcessInfo { ProcessId=8 });
 			Module1.bgb(p, new IMetaWebExListener.StreamingProcessInfo { ProcessId=7 });
-			Assert.Equal(new[] { 8 }, Module1.bnj((&p->aD)).streamingProcesses.ConvertAll(info => info.ProcessId));
+			Assert.Equal(new[] { 8 }, Module1.bnj((&p->manager)).streamingProcesses.ConvertAll(info => info.ProcessId));
 		}
 
 		[Fact]
@@ -89,18 +89,18 @@ namespace CaptureCore.Tests
 		{
 			p->aa=1;
 			Module1.bgc(p, FeatureState.Waiting);
-			Assert.Equal(FeatureState.Waiting, Module1.bnj((&p->aD)).featureStates.RecordSoundcardFeatureState);
+			Assert.Equal(FeatureState.Waiting, Module1.bnj((&p->manager)).featureStates.RecordSoundcardFeatureState);
 			Assert.Equal(0, p->u0.a);
 			Module1.bgc(p, FeatureState.Ready);
-			Assert.Equal(FeatureState.Ready, Module1.bnj((&p->aD)).featureStates.RecordSoundcardFeatureState);
+			Assert.Equal(FeatureState.Ready, Module1.bnj((&p->manager)).featureStates.RecordSoundcardFeatureState);
 			Assert.Equal(1, p->u0.a);
 		}
 
 		[Fact]
 		public void Job04_ScreenCaptureStatesOnTheListenerPartAndThePromptAtTheTimeLimit()
 		{
-			CCaptureCore* listener = (CCaptureCore*)(&p->b);
-			FeatureStates states = Module1.bnj((&p->aD)).featureStates;
+			CCaptureCore* listener = (CCaptureCore*)(&p->listener);
+			FeatureStates states = Module1.bnj((&p->manager)).featureStates;
 			dialog.answer=true;
 			Module1.bgd(listener);
 			Assert.Equal(FeatureState.Waiting, states.ScreenCaptureFeatureState);
@@ -120,10 +120,10 @@ namespace CaptureCore.Tests
 		{
 			Module1.bgw(p, Item(1, CaptureCoreCategory.EmbeddedCode, true));
 			Assert.True(Module1.bgr(p));
-			p->ae=0;
+			p->videoEnabled=0;
 			Assert.False(Module1.bgr(p));
 			Assert.True(Module1.bgx(p));
-			p->ad=0;
+			p->audioEnabled=0;
 			Assert.False(Module1.bgx(p));
 		}
 
@@ -164,7 +164,7 @@ namespace CaptureCore.Tests
 		[Fact]
 		public void Job09_SessionTagsFromNativeStringsReachTheTaggingRecorder()
 		{
-			ATL.ac artist, album, genre;
+			ATL.CStringT artist, album, genre;
 			artist.a.a=(char*)Marshal.StringToHGlobalUni("Artist");
 			album.a.a=(char*)Marshal.StringToHGlobalUni("Album");
 			genre.a.a=null;
@@ -177,7 +177,7 @@ namespace CaptureCore.Tests
 			Assert.True(Tagging.tagsActive);
 			TvSessionTags tvTags = new TvSessionTags();
 			Module1.bha(p, tvTags);
-			Assert.Same(tvTags, Module1.bjd((&p->ai)));
+			Assert.Same(tvTags, Module1.bjd((&p->tvSessionTags)));
 		}
 
 		[Fact]
@@ -239,19 +239,19 @@ namespace CaptureCore.Tests
 		{
 			string pushed = null;
 			bool? value = null;
-			Module1.bmk((&p->au)).SessionInfoChanged+=(info, flag) => { pushed=info; value=flag; };
-			p->bG.a=(char*)Marshal.StringToHGlobalUni("session");
+			Module1.bmk((&p->userDataEvents)).SessionInfoChanged+=(info, flag) => { pushed=info; value=flag; };
+			p->sessionInfo.a=(char*)Marshal.StringToHGlobalUni("session");
 			p->bK=3;
 			p->bL=4;
-			Module1.bjp((&p->@as), new SiteHint());
-			Module1.bjf((&p->ai), new TvSessionTags());
+			Module1.bjp((&p->siteHint), new SiteHint());
+			Module1.bjf((&p->tvSessionTags), new TvSessionTags());
 			Module1.bif(p);
-			Marshal.FreeHGlobal((IntPtr)p->bG.a);
+			Marshal.FreeHGlobal((IntPtr)p->sessionInfo.a);
 			Assert.Equal("", pushed);
 			Assert.False(value);
 			Assert.Equal((0, 0), (p->bK, p->bL));
-			Assert.Null(Module1.bjn((&p->@as)));
-			Assert.Null(Module1.bjd((&p->ai)));
+			Assert.Null(Module1.bjn((&p->siteHint)));
+			Assert.Null(Module1.bjd((&p->tvSessionTags)));
 		}
 
 		[Fact]
@@ -263,7 +263,7 @@ namespace CaptureCore.Tests
 			Module1.bil(p, item, audio, video);
 			Assert.False(string.IsNullOrEmpty(audio.TormeraItemInfoKey));
 			Assert.Equal(audio.TormeraItemInfoKey, video.TormeraItemInfoKey);
-			DownloadingItemInfo info = Module1.biu((&p->ac)).infos[audio.TormeraItemInfoKey];
+			DownloadingItemInfo info = Module1.biu((&p->resolver)).infos[audio.TormeraItemInfoKey];
 			Assert.Equal(("https://example.com/a.mp3", "source", "plugin", "clip", false), (info.DownloadUrl, info.SourceKey, info.PluginName, info.ClipUID, info.IsVideo));
 			item.ToBeSkipped=false;
 			item.TormeraItemInfoKey=audio.TormeraItemInfoKey;
@@ -290,12 +290,12 @@ namespace CaptureCore.Tests
 		{
 			COMediatorManaged mediator = new COMediatorManaged();
 			Module1.bgu(p, mediator);
-			Assert.Same(mediator, Module1.biy((&p->ah)));
+			Assert.Same(mediator, Module1.biy((&p->mediator)));
 			IDomainRecognizerNative recognizer;
-			p->b8=&recognizer;
+			p->domainRecognizer=&recognizer;
 			Assert.True(Module1.bgv(p)==&recognizer);
-			Assert.True(Module1.bhk(p)==&p->ak);
-			ATL.ac key;
+			Assert.True(Module1.bhk(p)==&p->udeSignalManager);
+			ATL.CStringT key;
 			key.a.a=(char*)Marshal.StringToHGlobalUni("key");
 			Module1.bhq(p, &key);
 			Assert.True(key.a.a==null);
@@ -305,38 +305,38 @@ namespace CaptureCore.Tests
 		public void Job19_HandleSlotsAreAllocatedReadSetAndFreed()
 		{
 			DownloadingItemsInfoResolver resolver = new DownloadingItemsInfoResolver();
-			gg g;
+			ResolverSlot g;
 			Module1.biv(Module1.bix(&g), resolver);
 			Assert.Same(resolver, Module1.biu(&g));
 			Module1.biw(&g);
 			Assert.True(g.a==null);
 			COMediatorManaged mediator = new COMediatorManaged();
-			gh h;
+			MediatorSlot h;
 			Module1.bja(Module1.bjc(&h), mediator);
 			Assert.Same(mediator, Module1.biz(&h));
 			Module1.bjb(&h);
 			Assert.True(h.a==null);
 			TvSessionTags tags = new TvSessionTags();
-			gi i;
+			TvSessionTagsSlot i;
 			Module1.bjf(Module1.bjh(&i), tags);
 			Assert.Same(tags, Module1.bje(&i));
 			Module1.bjg(&i);
 			Assert.True(i.a==null);
 			FingerprintServiceManaged service = new FingerprintServiceManaged();
-			gj j;
+			FingerprintServiceSlot j;
 			Module1.bjk(Module1.bjm(&j), service);
 			Assert.Same(service, Module1.bji(&j));
 			Assert.Same(service, Module1.bjj(&j));
 			Module1.bjl(&j);
 			Assert.True(j.a==null);
 			SiteHint siteHint = new SiteHint();
-			gk k;
+			SiteHintSlot k;
 			Module1.bjp(Module1.bjr(&k), siteHint);
 			Assert.Same(siteHint, Module1.bjo(&k));
 			Module1.bjq(&k);
 			Assert.True(k.a==null);
 			MetaWebExConfigManaged config = new MetaWebExConfigManaged();
-			gl l;
+			MetaWebExConfigSlot l;
 			l.a=((IntPtr)GCHandle.Alloc(config)).ToPointer();
 			Assert.Same(config, Module1.bjs(&l));
 			gf f;
@@ -367,7 +367,7 @@ namespace CaptureCore.Tests
 		{
 			Module1.bgc(p, FeatureState.Ready);
 			Assert.Equal(0, p->u0.a);
-			Module1.bnj((&p->aD)).featureStates=null;
+			Module1.bnj((&p->manager)).featureStates=null;
 			p->aa=1;
 			Module1.bgc(p, FeatureState.Ready);
 			Assert.Equal(1, p->u0.a);
@@ -377,10 +377,10 @@ namespace CaptureCore.Tests
 		public void ActiveRecordingOfAudioIsGatedByAd()
 		{
 			Module1.bgw(p, Item(1, CaptureCoreCategory.AnnotationItem, false));
-			p->ad=0;
+			p->audioEnabled=0;
 			Assert.False(Module1.bgr(p));
-			p->ad=1;
-			p->ae=0;
+			p->audioEnabled=1;
+			p->videoEnabled=0;
 			Assert.True(Module1.bgr(p));
 		}
 
@@ -448,7 +448,7 @@ namespace CaptureCore.Tests
 		{
 			VideoLinkParams video = new VideoLinkParams();
 			Module1.bil(p, null, null, video);
-			DownloadingItemInfo info = Module1.biu((&p->ac)).infos[video.TormeraItemInfoKey];
+			DownloadingItemInfo info = Module1.biu((&p->resolver)).infos[video.TormeraItemInfoKey];
 			Assert.Equal((false, false, null), (info.ToBeSkipped, info.IsVideo, info.DownloadUrl));
 		}
 
