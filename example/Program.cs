@@ -13,7 +13,7 @@ unsafe
 	storage.code[(JSCodeScope)1]="console.log('frame');";
 	MetaWebExInterfaceLoader.Register<IJSCodeStorage>(storage);
 	MetaWebExInterfaceLoader.Register<IAudioCore>(new AudioCore());
-	Module1.bnj((&core->manager)).featureStates=new Capture.FeatureStates();
+	Module1.Get((&core->manager)).featureStates=new Capture.FeatureStates();
 	core->audioEnabled=1;
 	core->videoEnabled=1;
 
@@ -35,9 +35,9 @@ unsafe
 	Module1.bgz(core, &artist, &album, 2026, &genre, 1, true);
 	SessionTags tags = ((StreamRecorderFeature)Module1.bhs(core, false)).tags;
 	Console.WriteLine("bgz: "+tags.Artist+" / "+tags.Album+" / "+tags.Year+" / "+tags.Genre+" / "+tags.TrackNumber);
-	Module1.cqg(&artist);
-	Module1.cqg(&album);
-	Module1.cqg(&genre);
+	Module1.Destroy(&artist);
+	Module1.Destroy(&album);
+	Module1.Destroy(&genre);
 
 	SiteHint siteHint = new SiteHint();
 	siteHint.Browsers.Add(new SiteHintBrowser { Id="firefox" });
@@ -53,7 +53,7 @@ unsafe
 	Console.WriteLine("bhl: "+Module1.bhl(core)+" bhm: "+Module1.bhm(core));
 
 	Module1.bhn(core, video);
-	Module1.bmk((&core->userDataEvents)).SessionInfoChanged+=(info, value) => Console.WriteLine("bif: session info \""+info+"\"");
+	Module1.Get((&core->userDataEvents)).SessionInfoChanged+=(info, value) => Console.WriteLine("bif: session info \""+info+"\"");
 	Module1.bif(core);
 	NativeMemory.Free(core);
 }

@@ -15,14 +15,14 @@ namespace CaptureCore
 			p->ab.a=((IntPtr)(GCHandle.Alloc(limits))).ToPointer();
 			p->userDataEvents.a=((IntPtr)(GCHandle.Alloc(new UserDataEventsManaged()))).ToPointer();
 			p->manager.a=((IntPtr)(GCHandle.Alloc(new CaptureCoreManaged()))).ToPointer();
-			biv(bix((&p->resolver)), new Capture.DownloadingItemsInfoResolver());
-			bjc((&p->mediator));
-			bjh((&p->tvSessionTags));
-			bjr((&p->siteHint));
+			Set(Alloc((&p->resolver)), new Capture.DownloadingItemsInfoResolver());
+			Alloc((&p->mediator));
+			Alloc((&p->tvSessionTags));
+			Alloc((&p->siteHint));
 			return p;
 		}
 		[System.Security.SecuritySafeCritical]
-		internal static unsafe CaptureCoreManaged bnj(ManagerSlot* p)
+		internal static unsafe CaptureCoreManaged Get(ManagerSlot* p)
 		{
 			CaptureCoreManaged manager;
 			GCHandle handle = (GCHandle)((IntPtr)(p->a));
@@ -30,7 +30,7 @@ namespace CaptureCore
 			return manager;
 		}
 		[System.Security.SecuritySafeCritical]
-		internal static unsafe MetaWebEx.CaptureFeatures bnb(FeaturesSlot* p)
+		internal static unsafe MetaWebEx.CaptureFeatures Get(FeaturesSlot* p)
 		{
 			MetaWebEx.CaptureFeatures features;
 			GCHandle handle = (GCHandle)((IntPtr)(p->a));
@@ -38,7 +38,7 @@ namespace CaptureCore
 			return features;
 		}
 		[System.Security.SecuritySafeCritical]
-		internal static unsafe MetaWebEx.CaptureFeatures bnc(FeaturesSlot* p)
+		internal static unsafe MetaWebEx.CaptureFeatures Target(FeaturesSlot* p)
 		{
 			MetaWebEx.CaptureFeatures features;
 			GCHandle handle = (GCHandle)((IntPtr)(p->a));
@@ -54,14 +54,14 @@ namespace CaptureCore
 			return limits;
 		}
 		[System.Security.SecuritySafeCritical]
-		internal static unsafe UserDataEventsManaged bmk(UserDataEventsSlot* p)
+		internal static unsafe UserDataEventsManaged Get(UserDataEventsSlot* p)
 		{
 			UserDataEventsManaged events;
 			GCHandle handle = (GCHandle)((IntPtr)(p->a));
 			events=(UserDataEventsManaged)(handle.Target);
 			return events;
 		}
-		internal static StreamingProcessInfo bqr(MetaWebEx.IMetaWebExListener.StreamingProcessInfo processInfo)
+		internal static StreamingProcessInfo ToManaged(MetaWebEx.IMetaWebExListener.StreamingProcessInfo processInfo)
 		{
 			StreamingProcessInfo info = new StreamingProcessInfo();
 			info.ProcessId=processInfo.ProcessId;
@@ -74,13 +74,13 @@ namespace CaptureCore
 		{
 			p->a=1;
 		}
-		internal static unsafe char* cql(ATL.CSimpleStringT* p)=>p->a;
-		internal static unsafe void ctb(ATL.CSimpleStringT* p)
+		internal static unsafe char* GetString(ATL.CSimpleStringT* p)=>p->a;
+		internal static unsafe void Empty(ATL.CSimpleStringT* p)
 		{
 			if(p->a!=null)
 				p->a[0]='\0';
 		}
-		internal static unsafe void cqg(ATL.CStringT* p)
+		internal static unsafe void Destroy(ATL.CStringT* p)
 		{
 			Marshal.FreeHGlobal((IntPtr)(p->a.a));
 			p->a.a=null;
@@ -88,22 +88,22 @@ namespace CaptureCore
 		/// <summary>
 		/// The container releases its storage and holds nothing after.
 		/// </summary>
-		internal static unsafe void bns(std.fz* p)
+		internal static unsafe void Tidy(std.fz* p)
 		{
-			biq((&p->a));
+			Deallocate((&p->a));
 			p->a.ai=0;
 		}
-		internal static unsafe void bnv(std.fx* p)
+		internal static unsafe void Tidy(std.fx* p)
 		{
-			biq((&p->a));
+			Deallocate((&p->a));
 			p->a.ai=0;
 		}
-		internal static unsafe void bnz(std.gd* p)
+		internal static unsafe void Tidy(std.gd* p)
 		{
-			biq((&p->a));
+			Deallocate((&p->a));
 			p->a.ai=0;
 		}
-		internal static void bou(nint block)
+		internal static void Delete(nint block)
 		{
 			Marshal.FreeHGlobal(block);
 		}

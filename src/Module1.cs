@@ -14,7 +14,7 @@ namespace CaptureCore
 		/// </summary>
 		internal static unsafe bool bfz(CCaptureCore* p, int id)
 		{
-			CaptureCoreTormeraItem item = bnj((&p->manager)).GetItem(id);
+			CaptureCoreTormeraItem item = Get((&p->manager)).GetItem(id);
 			if(item==null)
 				return true;
 			if(item.coreItem.IsEditMode)
@@ -24,21 +24,21 @@ namespace CaptureCore
 		internal static unsafe void bga(CCaptureCore* p, IMetaWebExListener.StreamingProcessInfo processInfo)
 		{
 			StreamingProcessInfo info = null;
-			info=bqr(processInfo);
-			bnj((&p->manager)).OnStreamingProcessCreated(info);
+			info=ToManaged(processInfo);
+			Get((&p->manager)).OnStreamingProcessCreated(info);
 			return;
 		}
 		internal static unsafe void bgb(CCaptureCore* p, IMetaWebExListener.StreamingProcessInfo processInfo)
 		{
 			StreamingProcessInfo info = null;
-			info=bqr(processInfo);
-			bnj((&p->manager)).OnStreamingProcessDestroyed(info);
+			info=ToManaged(processInfo);
+			Get((&p->manager)).OnStreamingProcessDestroyed(info);
 			return;
 		}
 		internal static unsafe void bgc(CCaptureCore* p, Capture.FeatureState state)
 		{
-			if(null!=bnj((&p->manager)).featureStates)
-				bnj((&p->manager)).featureStates.RecordSoundcardFeatureState=state;
+			if(null!=Get((&p->manager)).featureStates)
+				Get((&p->manager)).featureStates.RecordSoundcardFeatureState=state;
 			// The feature state is stored first, and only a transition to Ready with aa nonzero
 			// goes on to bvi. Other states only update featureStates, which itself is skipped when
 			// it is null.
@@ -53,8 +53,8 @@ namespace CaptureCore
 			// the owning object. This only holds while that sub-object stays at offset 4 in the
 			// layout.
 			CCaptureCore* core = (CCaptureCore*)((byte*)p-4);
-			if(null!=bnj((&core->manager)).featureStates)
-				bnj((&core->manager)).featureStates.ScreenCaptureFeatureState=Capture.FeatureState.Waiting;
+			if(null!=Get((&core->manager)).featureStates)
+				Get((&core->manager)).featureStates.ScreenCaptureFeatureState=Capture.FeatureState.Waiting;
 			return;
 		}
 		internal static unsafe void bge(CCaptureCore* p)
@@ -62,8 +62,8 @@ namespace CaptureCore
 			// Same 4-byte adjustment as above. p is the embedded sub-object, not the CCaptureCore
 			// itself.
 			CCaptureCore* core = (CCaptureCore*)((byte*)p-4);
-			if(null!=bnj((&core->manager)).featureStates)
-				bnj((&core->manager)).featureStates.ScreenCaptureFeatureState=Capture.FeatureState.Capturing;
+			if(null!=Get((&core->manager)).featureStates)
+				Get((&core->manager)).featureStates.ScreenCaptureFeatureState=Capture.FeatureState.Capturing;
 			return;
 		}
 		internal static unsafe void bgf(CCaptureCore* p, bool timeLimitReached)
@@ -71,8 +71,8 @@ namespace CaptureCore
 			// Same 4-byte adjustment. Both the state update and the prompt below must use core,
 			// not p.
 			CCaptureCore* core = (CCaptureCore*)((byte*)p-4);
-			if(null!=bnj((&core->manager)).featureStates)
-				bnj((&core->manager)).featureStates.ScreenCaptureFeatureState=Capture.FeatureState.Ready;
+			if(null!=Get((&core->manager)).featureStates)
+				Get((&core->manager)).featureStates.ScreenCaptureFeatureState=Capture.FeatureState.Ready;
 			// A screen recording stopped by its time limit leads to the upgrade prompt for the DVR
 			// screen-record memory feature, after the state is already set to Ready.
 			if(timeLimitReached)
@@ -98,9 +98,9 @@ namespace CaptureCore
 			// HasActiveRecording is queried only for the kinds enabled through audioEnabled or
 			// videoEnabled. A disabled kind counts as not recording even if items exist.
 			if(bgx(p, false))
-				audioRecording=bnj((&p->manager)).HasActiveRecording(false);
+				audioRecording=Get((&p->manager)).HasActiveRecording(false);
 			if(bgx(p, true))
-				videoRecording=bnj((&p->manager)).HasActiveRecording(true);
+				videoRecording=Get((&p->manager)).HasActiveRecording(true);
 			return audioRecording==true
 			||videoRecording==true;
 		}
@@ -109,13 +109,13 @@ namespace CaptureCore
 		}
 		internal static unsafe void bgu(CCaptureCore* p, ManagedInterfaces.ICOMediatorManaged mediator)
 		{
-			bja((&p->mediator), mediator);
+			Set((&p->mediator), mediator);
 			return;
 		}
 		internal static unsafe IDomainRecognizerNative* bgv(CCaptureCore* p)=>p->domainRecognizer;
 		internal static unsafe void bgw(CCaptureCore* p, CaptureCoreTormeraItem item)
 		{
-			bnj((&p->manager)).OnNewItem(item);
+			Get((&p->manager)).OnNewItem(item);
 			return;
 		}
 		/// <summary>
@@ -135,28 +135,28 @@ namespace CaptureCore
 			SessionTags tags = null;
 			// Tags are applied only when the feature container exists. Otherwise they are silently
 			// dropped and the native strings are never read.
-			if((bnc((&p->features))??null)!=null)
+			if((Target((&p->features))??null)!=null)
 			{
 				tags=new SessionTags();
-				tags.Artist=new string(cql((ATL.CSimpleStringT*)artist));
-				tags.Album=new string(cql((ATL.CSimpleStringT*)album));
+				tags.Artist=new string(GetString((ATL.CSimpleStringT*)artist));
+				tags.Album=new string(GetString((ATL.CSimpleStringT*)album));
 				tags.Year=year;
-				tags.Genre=new string(cql((ATL.CSimpleStringT*)genre));
+				tags.Genre=new string(GetString((ATL.CSimpleStringT*)genre));
 				tags.TrackNumber=trackNumber;
 				tags.AutoIncrementTrackNumber=autoIncrementTrackNumber;
-				((IStreamRecorderFeature)(bnb((&p->features)).StreamRecorderWithTaggingFeature)).SetSessionTags(tags);
+				((IStreamRecorderFeature)(Get((&p->features)).StreamRecorderWithTaggingFeature)).SetSessionTags(tags);
 			}
 			return;
 		}
 		internal static unsafe void bha(CCaptureCore* p, ManagedInterfaces.TvSessionTags tags)
 		{
-			bjf((&p->tvSessionTags), tags);
+			Set((&p->tvSessionTags), tags);
 			return;
 		}
 		internal static unsafe void bhb(CCaptureCore* p, bool value)
 		{
-			if((bnc((&p->features))??null)!=null)
-				((IStreamRecorderFeature)(bnb((&p->features)).StreamRecorderWithTaggingFeature)).SetSessionTagsActive(value);
+			if((Target((&p->features))??null)!=null)
+				((IStreamRecorderFeature)(Get((&p->features)).StreamRecorderWithTaggingFeature)).SetSessionTagsActive(value);
 			return;
 		}
 		/// <summary>
@@ -284,91 +284,91 @@ namespace CaptureCore
 		}
 		internal static unsafe void bhq(CCaptureCore* p, ATL.CStringT* siteHintSourceKey)
 		{
-			cqg(siteHintSourceKey);
+			Destroy(siteHintSourceKey);
 			return;
 		}
 		internal static unsafe IFeature bhr(CCaptureCore* p, bool isVideo)
 		{
-			if((bnc((&p->features))??null)==null)
+			if((Target((&p->features))??null)==null)
 				return null;
 			if(isVideo)
-				return bnb((&p->features)).InternetVideoFeature;
-			return bnb((&p->features)).InternetAudioFeature;
+				return Get((&p->features)).InternetVideoFeature;
+			return Get((&p->features)).InternetAudioFeature;
 		}
 		internal static unsafe IFeature bhs(CCaptureCore* p, bool isContinuous)
 		{
-			if((bnc((&p->features))??null)==null)
+			if((Target((&p->features))??null)==null)
 				return null;
 			if(isContinuous)
-				return bnb((&p->features)).StreamRecorderContinuousFeature;
-			return bnb((&p->features)).StreamRecorderWithTaggingFeature;
+				return Get((&p->features)).StreamRecorderContinuousFeature;
+			return Get((&p->features)).StreamRecorderWithTaggingFeature;
 		}
 		internal static unsafe void bhu(CCaptureCore* p, bool bEnable)
 		{
 			// Both stream recorders get the same flag, so continuous and tagging recordings stay
 			// consistent.
-			if((bnc((&p->features))??null)==null)
+			if((Target((&p->features))??null)==null)
 				return;
-			((IStreamRecorderFeature)(bnb((&p->features)).StreamRecorderContinuousFeature)).IsAllowedToGetTagsFromStreamingService=bEnable;
-			((IStreamRecorderFeature)(bnb((&p->features)).StreamRecorderWithTaggingFeature)).IsAllowedToGetTagsFromStreamingService=bEnable;
+			((IStreamRecorderFeature)(Get((&p->features)).StreamRecorderContinuousFeature)).IsAllowedToGetTagsFromStreamingService=bEnable;
+			((IStreamRecorderFeature)(Get((&p->features)).StreamRecorderWithTaggingFeature)).IsAllowedToGetTagsFromStreamingService=bEnable;
 			return;
 		}
 		internal static unsafe void bhv(CCaptureCore* p, bool bCapture)
 		{
-			if((bnc((&p->features))??null)==null)
+			if((Target((&p->features))??null)==null)
 				return;
 			// Every link in the chain is checked because any of them may be null. In that case the
 			// subtitle request is ignored.
-			if(bnb((&p->features)).InternetVideoFeature!=null
-			&&bnb((&p->features)).InternetVideoFeature.GetHookEngine()!=null
-			&&bnb((&p->features)).InternetVideoFeature.GetHookEngine().GetVideoHook()!=null)
-				bnb((&p->features)).InternetVideoFeature.GetHookEngine().GetVideoHook().CaptureSubtitles(bCapture);
+			if(Get((&p->features)).InternetVideoFeature!=null
+			&&Get((&p->features)).InternetVideoFeature.GetHookEngine()!=null
+			&&Get((&p->features)).InternetVideoFeature.GetHookEngine().GetVideoHook()!=null)
+				Get((&p->features)).InternetVideoFeature.GetHookEngine().GetVideoHook().CaptureSubtitles(bCapture);
 			return;
 		}
 		internal static unsafe void bhw(CCaptureCore* p, bool bSearch, string languages)
 		{
-			if((bnc((&p->features))??null)==null)
+			if((Target((&p->features))??null)==null)
 				return;
 			// Same null-guarded chain as subtitle capture. languages is passed through unchanged.
-			if(bnb((&p->features)).InternetVideoFeature!=null
-			&&bnb((&p->features)).InternetVideoFeature.GetHookEngine()!=null
-			&&bnb((&p->features)).InternetVideoFeature.GetHookEngine().GetVideoHook()!=null)
-				bnb((&p->features)).InternetVideoFeature.GetHookEngine().GetVideoHook().SearchSubtitles(bSearch, languages);
+			if(Get((&p->features)).InternetVideoFeature!=null
+			&&Get((&p->features)).InternetVideoFeature.GetHookEngine()!=null
+			&&Get((&p->features)).InternetVideoFeature.GetHookEngine().GetVideoHook()!=null)
+				Get((&p->features)).InternetVideoFeature.GetHookEngine().GetVideoHook().SearchSubtitles(bSearch, languages);
 			return;
 		}
 		internal static unsafe void bhx(CCaptureCore* p, bool bEnable)
 		{
-			if((bnc((&p->features))??null)==null)
+			if((Target((&p->features))??null)==null)
 				return;
 			// Only the container is checked here, and InternetVideoFeature is used directly.
-			bnb((&p->features)).InternetVideoFeature.SetAdvancedSplitting(bEnable);
+			Get((&p->features)).InternetVideoFeature.SetAdvancedSplitting(bEnable);
 			return;
 		}
 		/// <summary>
 		/// Returns null when the feature container is absent, so callers must handle a null speed.
 		/// </summary>
-		internal static unsafe RecordingSpeed bhy(CCaptureCore* p) => ((bnc((&p->features))??null)==null)?
+		internal static unsafe RecordingSpeed bhy(CCaptureCore* p) => ((Target((&p->features))??null)==null)?
 		null:
-		bnb((&p->features)).InternetVideoFeature.CurrentRecordingSpeed;
+		Get((&p->features)).InternetVideoFeature.CurrentRecordingSpeed;
 		internal static unsafe void bhz(CCaptureCore* p, RecordingSpeed value)
 		{
-			if((bnc((&p->features))??null)==null)
+			if((Target((&p->features))??null)==null)
 				return;
-			bnb((&p->features)).InternetVideoFeature.CurrentRecordingSpeed=value;
+			Get((&p->features)).InternetVideoFeature.CurrentRecordingSpeed=value;
 			return;
 		}
 		internal static unsafe void bia(CCaptureCore* p, string browserId)
 		{
-			if((bnc((&p->features))??null)==null)
+			if((Target((&p->features))??null)==null)
 				return;
-			bnb((&p->features)).InternetVideoFeature.BrowserId=browserId;
+			Get((&p->features)).InternetVideoFeature.BrowserId=browserId;
 			return;
 		}
 		internal static unsafe void bib(CCaptureCore* p, bool bEnable)
 		{
-			if((bnc((&p->features))??null)==null)
+			if((Target((&p->features))??null)==null)
 				return;
-			bnb((&p->features)).InternetVideoFeature.RecordOneVideoMode(bEnable);
+			Get((&p->features)).InternetVideoFeature.RecordOneVideoMode(bEnable);
 			return;
 		}
 		internal static unsafe SiteHintBrowser bic(CCaptureCore* p, SiteHint siteHint, string mainProcessName)
@@ -393,16 +393,16 @@ namespace CaptureCore
 		{
 			// sessionInfo is cleared before it is read below, so the session info pushed to the events is
 			// the emptied value.
-			ctb((&p->sessionInfo));
+			Empty((&p->sessionInfo));
 			p->bK=0;
 			p->bL=0;
-			UserDataEventsManaged events = bmk((&p->userDataEvents));
-			string sessionInfo = new string(cql((&p->sessionInfo)));
+			UserDataEventsManaged events = Get((&p->userDataEvents));
+			string sessionInfo = new string(GetString((&p->sessionInfo)));
 			events.SetSessionInfo(sessionInfo, false);
 			// The site hint and TV tags are dropped after the session info is sent. Their handles
 			// remain allocated with null targets.
-			bjp((&p->siteHint), null);
-			bjf((&p->tvSessionTags), null);
+			Set((&p->siteHint), null);
+			Set((&p->tvSessionTags), null);
 			return;
 		}
 		internal static unsafe void bil(CCaptureCore* p, CaptureCore.ICaptureCoreItem captureCoreItem, AudioLinkParams audioLinkParams, VideoLinkParams videoLinkParams)
@@ -426,39 +426,39 @@ namespace CaptureCore
 			// audio params alone, and IsVideo is set only when the audio params are present.
 			if(videoLinkParams!=null)
 				videoLinkParams.TormeraItemInfoKey=info.TormeraItemInfoKey;
-			biu((&p->resolver)).SaveDownloadingItemInfo(info);
+			Get((&p->resolver)).SaveDownloadingItemInfo(info);
 			return;
 		}
 		internal static unsafe void bim(CCaptureCore* p, CaptureCore.ICaptureCoreItem captureCoreItem)
 		{
-			biu((&p->resolver)).RestoreDownloadingItemInfo(captureCoreItem);
+			Get((&p->resolver)).RestoreDownloadingItemInfo(captureCoreItem);
 			return;
 		}
-		internal static unsafe void bip(std.fz* p)
+		internal static unsafe void Destroy(std.fz* p)
 		{
-			bns(p);
+			Tidy(p);
 			return;
 		}
-		internal static unsafe void biq(std.ga* p)
+		internal static unsafe void Deallocate(std.ga* p)
 		{
-			// Zero means nothing is held, so bou is skipped.
+			// Zero means nothing is held, so Delete is skipped.
 			if(p->ai!=0)
-				bou(p->ai);
+				Delete(p->ai);
 			return;
 		}
-		internal static unsafe void bir(std.fx* p)
+		internal static unsafe void Destroy(std.fx* p)
 		{
-			bnv(p);
+			Tidy(p);
 			return;
 		}
-		internal static unsafe void bis(std.gd* p)
+		internal static unsafe void Destroy(std.gd* p)
 		{
-			bnz(p);
+			Tidy(p);
 			return;
 		}
 		[System.Diagnostics.DebuggerStepThrough]
 		[System.Security.SecurityCritical]
-		internal static unsafe void bit(gf* p)
+		internal static unsafe void Free(gf* p)
 		{
 			// The handle is freed and the pointer nulled so that later code sees no handle rather
 			// than a freed one. Freeing twice, or freeing a handle that was never allocated, would
@@ -468,18 +468,18 @@ namespace CaptureCore
 			p->a=null;
 		}
 		[System.Security.SecuritySafeCritical]
-		internal static unsafe Capture.DownloadingItemsInfoResolver biu(ResolverSlot* p)
+		internal static unsafe Capture.DownloadingItemsInfoResolver Get(ResolverSlot* p)
 		{
 			Capture.DownloadingItemsInfoResolver resolver;
-			// The handle must already be allocated by bix. The target may be null until it is set
-			// through biv.
+			// The handle must already be allocated by Alloc. The target may be null until it is set
+			// through Set.
 			GCHandle handle = (GCHandle)((IntPtr)(p->a));
 			resolver=(Capture.DownloadingItemsInfoResolver)(handle.Target);
 			return resolver;
 		}
 		[System.Security.SecurityCritical]
 		[System.Diagnostics.DebuggerStepThrough]
-		internal static unsafe ResolverSlot* biv(ResolverSlot* p, Capture.DownloadingItemsInfoResolver t)
+		internal static unsafe ResolverSlot* Set(ResolverSlot* p, Capture.DownloadingItemsInfoResolver t)
 		{
 			ResolverSlot* result;
 			GCHandle handle = (GCHandle)((IntPtr)(p->a));
@@ -491,7 +491,7 @@ namespace CaptureCore
 		}
 		[System.Diagnostics.DebuggerStepThrough]
 		[System.Security.SecurityCritical]
-		internal static unsafe void biw(ResolverSlot* p)
+		internal static unsafe void Free(ResolverSlot* p)
 		{
 			GCHandle handle = (GCHandle)((IntPtr)(p->a));
 			handle.Free();
@@ -499,7 +499,7 @@ namespace CaptureCore
 		}
 		[System.Diagnostics.DebuggerStepThrough]
 		[System.Security.SecuritySafeCritical]
-		internal static unsafe ResolverSlot* bix(ResolverSlot* p)
+		internal static unsafe ResolverSlot* Alloc(ResolverSlot* p)
 		{
 			// A normal handle with a null target is allocated up front, so the setters only swap
 			// targets. It must be released through the matching free routine or the handle leaks.
@@ -508,7 +508,7 @@ namespace CaptureCore
 			return p;
 		}
 		[System.Security.SecuritySafeCritical]
-		internal static unsafe ManagedInterfaces.ICOMediatorManaged biy(MediatorSlot* p)
+		internal static unsafe ManagedInterfaces.ICOMediatorManaged Get(MediatorSlot* p)
 		{
 			ManagedInterfaces.ICOMediatorManaged mediator;
 			GCHandle handle = (GCHandle)((IntPtr)(p->a));
@@ -516,7 +516,7 @@ namespace CaptureCore
 			return mediator;
 		}
 		[System.Security.SecuritySafeCritical]
-		internal static unsafe ManagedInterfaces.ICOMediatorManaged biz(MediatorSlot* p)
+		internal static unsafe ManagedInterfaces.ICOMediatorManaged Target(MediatorSlot* p)
 		{
 			ManagedInterfaces.ICOMediatorManaged mediator;
 			GCHandle handle = (GCHandle)((IntPtr)(p->a));
@@ -525,7 +525,7 @@ namespace CaptureCore
 		}
 		[System.Security.SecurityCritical]
 		[System.Diagnostics.DebuggerStepThrough]
-		internal static unsafe MediatorSlot* bja(MediatorSlot* p, ManagedInterfaces.ICOMediatorManaged t)
+		internal static unsafe MediatorSlot* Set(MediatorSlot* p, ManagedInterfaces.ICOMediatorManaged t)
 		{
 			MediatorSlot* result;
 			GCHandle handle = (GCHandle)((IntPtr)(p->a));
@@ -535,7 +535,7 @@ namespace CaptureCore
 		}
 		[System.Diagnostics.DebuggerStepThrough]
 		[System.Security.SecurityCritical]
-		internal static unsafe void bjb(MediatorSlot* p)
+		internal static unsafe void Free(MediatorSlot* p)
 		{
 			GCHandle handle = (GCHandle)((IntPtr)(p->a));
 			handle.Free();
@@ -543,15 +543,15 @@ namespace CaptureCore
 		}
 		[System.Security.SecuritySafeCritical]
 		[System.Diagnostics.DebuggerStepThrough]
-		internal static unsafe MediatorSlot* bjc(MediatorSlot* p)
+		internal static unsafe MediatorSlot* Alloc(MediatorSlot* p)
 		{
-			// Same allocation pattern for the mediator slot. bja later only replaces the target.
+			// Same allocation pattern for the mediator slot. Set later only replaces the target.
 			IntPtr handle = (IntPtr)(GCHandle.Alloc(null));
 			p->a=handle.ToPointer();
 			return p;
 		}
 		[System.Security.SecuritySafeCritical]
-		internal static unsafe ManagedInterfaces.TvSessionTags bjd(TvSessionTagsSlot* p)
+		internal static unsafe ManagedInterfaces.TvSessionTags Get(TvSessionTagsSlot* p)
 		{
 			ManagedInterfaces.TvSessionTags tags;
 			GCHandle handle = (GCHandle)((IntPtr)(p->a));
@@ -559,7 +559,7 @@ namespace CaptureCore
 			return tags;
 		}
 		[System.Security.SecuritySafeCritical]
-		internal static unsafe ManagedInterfaces.TvSessionTags bje(TvSessionTagsSlot* p)
+		internal static unsafe ManagedInterfaces.TvSessionTags Target(TvSessionTagsSlot* p)
 		{
 			ManagedInterfaces.TvSessionTags tags;
 			GCHandle handle = (GCHandle)((IntPtr)(p->a));
@@ -568,7 +568,7 @@ namespace CaptureCore
 		}
 		[System.Diagnostics.DebuggerStepThrough]
 		[System.Security.SecurityCritical]
-		internal static unsafe TvSessionTagsSlot* bjf(TvSessionTagsSlot* p, ManagedInterfaces.TvSessionTags t)
+		internal static unsafe TvSessionTagsSlot* Set(TvSessionTagsSlot* p, ManagedInterfaces.TvSessionTags t)
 		{
 			TvSessionTagsSlot* result;
 			GCHandle handle = (GCHandle)((IntPtr)(p->a));
@@ -578,7 +578,7 @@ namespace CaptureCore
 		}
 		[System.Security.SecurityCritical]
 		[System.Diagnostics.DebuggerStepThrough]
-		internal static unsafe void bjg(TvSessionTagsSlot* p)
+		internal static unsafe void Free(TvSessionTagsSlot* p)
 		{
 			GCHandle handle = (GCHandle)((IntPtr)(p->a));
 			handle.Free();
@@ -586,7 +586,7 @@ namespace CaptureCore
 		}
 		[System.Diagnostics.DebuggerStepThrough]
 		[System.Security.SecuritySafeCritical]
-		internal static unsafe TvSessionTagsSlot* bjh(TvSessionTagsSlot* p)
+		internal static unsafe TvSessionTagsSlot* Alloc(TvSessionTagsSlot* p)
 		{
 			// Same allocation pattern for the TV session tags slot, which bif resets to null
 			// rather than freeing.
@@ -595,7 +595,7 @@ namespace CaptureCore
 			return p;
 		}
 		[System.Security.SecuritySafeCritical]
-		internal static unsafe CaptureCore.FingerprintServiceManaged bji(FingerprintServiceSlot* p)
+		internal static unsafe CaptureCore.FingerprintServiceManaged Get(FingerprintServiceSlot* p)
 		{
 			CaptureCore.FingerprintServiceManaged service;
 			GCHandle handle = (GCHandle)((IntPtr)(p->a));
@@ -603,7 +603,7 @@ namespace CaptureCore
 			return service;
 		}
 		[System.Security.SecuritySafeCritical]
-		internal static unsafe CaptureCore.FingerprintServiceManaged bjj(FingerprintServiceSlot* p)
+		internal static unsafe CaptureCore.FingerprintServiceManaged Target(FingerprintServiceSlot* p)
 		{
 			CaptureCore.FingerprintServiceManaged service;
 			GCHandle handle = (GCHandle)((IntPtr)(p->a));
@@ -612,7 +612,7 @@ namespace CaptureCore
 		}
 		[System.Diagnostics.DebuggerStepThrough]
 		[System.Security.SecurityCritical]
-		internal static unsafe FingerprintServiceSlot* bjk(FingerprintServiceSlot* p, CaptureCore.FingerprintServiceManaged t)
+		internal static unsafe FingerprintServiceSlot* Set(FingerprintServiceSlot* p, CaptureCore.FingerprintServiceManaged t)
 		{
 			FingerprintServiceSlot* result;
 			GCHandle handle = (GCHandle)((IntPtr)(p->a));
@@ -622,7 +622,7 @@ namespace CaptureCore
 		}
 		[System.Security.SecurityCritical]
 		[System.Diagnostics.DebuggerStepThrough]
-		internal static unsafe void bjl(FingerprintServiceSlot* p)
+		internal static unsafe void Free(FingerprintServiceSlot* p)
 		{
 			GCHandle handle = (GCHandle)((IntPtr)(p->a));
 			handle.Free();
@@ -630,14 +630,14 @@ namespace CaptureCore
 		}
 		[System.Diagnostics.DebuggerStepThrough]
 		[System.Security.SecuritySafeCritical]
-		internal static unsafe FingerprintServiceSlot* bjm(FingerprintServiceSlot* p)
+		internal static unsafe FingerprintServiceSlot* Alloc(FingerprintServiceSlot* p)
 		{
 			IntPtr handle = (IntPtr)(GCHandle.Alloc(null));
 			p->a=handle.ToPointer();
 			return p;
 		}
 		[System.Security.SecuritySafeCritical]
-		internal static unsafe MetaWebEx.SiteHint bjn(SiteHintSlot* p)
+		internal static unsafe MetaWebEx.SiteHint Get(SiteHintSlot* p)
 		{
 			MetaWebEx.SiteHint siteHint;
 			GCHandle handle = (GCHandle)((IntPtr)(p->a));
@@ -645,7 +645,7 @@ namespace CaptureCore
 			return siteHint;
 		}
 		[System.Security.SecuritySafeCritical]
-		internal static unsafe MetaWebEx.SiteHint bjo(SiteHintSlot* p)
+		internal static unsafe MetaWebEx.SiteHint Target(SiteHintSlot* p)
 		{
 			MetaWebEx.SiteHint siteHint;
 			GCHandle handle = (GCHandle)((IntPtr)(p->a));
@@ -654,7 +654,7 @@ namespace CaptureCore
 		}
 		[System.Diagnostics.DebuggerStepThrough]
 		[System.Security.SecurityCritical]
-		internal static unsafe SiteHintSlot* bjp(SiteHintSlot* p, MetaWebEx.SiteHint t)
+		internal static unsafe SiteHintSlot* Set(SiteHintSlot* p, MetaWebEx.SiteHint t)
 		{
 			SiteHintSlot* result;
 			GCHandle handle = (GCHandle)((IntPtr)(p->a));
@@ -664,7 +664,7 @@ namespace CaptureCore
 		}
 		[System.Diagnostics.DebuggerStepThrough]
 		[System.Security.SecurityCritical]
-		internal static unsafe void bjq(SiteHintSlot* p)
+		internal static unsafe void Free(SiteHintSlot* p)
 		{
 			GCHandle handle = (GCHandle)((IntPtr)(p->a));
 			handle.Free();
@@ -672,7 +672,7 @@ namespace CaptureCore
 		}
 		[System.Diagnostics.DebuggerStepThrough]
 		[System.Security.SecuritySafeCritical]
-		internal static unsafe SiteHintSlot* bjr(SiteHintSlot* p)
+		internal static unsafe SiteHintSlot* Alloc(SiteHintSlot* p)
 		{
 			// Same allocation pattern for the site hint slot, which bif also resets to null.
 			IntPtr handle = (IntPtr)(GCHandle.Alloc(null));
@@ -680,7 +680,7 @@ namespace CaptureCore
 			return p;
 		}
 		[System.Security.SecuritySafeCritical]
-		internal static unsafe MetaWebExConfigManaged bjs(MetaWebExConfigSlot* p)
+		internal static unsafe MetaWebExConfigManaged Get(MetaWebExConfigSlot* p)
 		{
 			MetaWebExConfigManaged config;
 			GCHandle handle = (GCHandle)((IntPtr)(p->a));

@@ -24,7 +24,7 @@ namespace CaptureCore.Tests
 		public CoreTests()
 		{
 			p=Make(features);
-			Module1.bnj((&p->manager)).featureStates=new FeatureStates();
+			Module1.Get((&p->manager)).featureStates=new FeatureStates();
 			p->audioEnabled=1;
 			p->videoEnabled=1;
 			dialog.answer=false;
@@ -68,7 +68,7 @@ namespace CaptureCore.Tests
 			Module1.bgw(p, item);
 			Module1.bgw(p, Item(2, CaptureCoreCategory.EmbeddedCode, true, isEditMode: true));
 			Module1.bgw(p, Item(3, CaptureCoreCategory.EmbeddedCode, true, hasUserDescription: true));
-			Assert.Same(item, Module1.bnj((&p->manager)).GetItem(1));
+			Assert.Same(item, Module1.Get((&p->manager)).GetItem(1));
 			Assert.True(Module1.bfz(p, 9));
 			Assert.True(Module1.bfz(p, 1));
 			Assert.False(Module1.bfz(p, 2));
@@ -81,7 +81,7 @@ namespace CaptureCore.Tests
 			Module1.bga(p, new IMetaWebExListener.StreamingProcessInfo { ProcessId=7 });
 			Module1.bga(p, new IMetaWebExListener.StreamingProcessInfo { ProcessId=8 });
 			Module1.bgb(p, new IMetaWebExListener.StreamingProcessInfo { ProcessId=7 });
-			Assert.Equal(new[] { 8 }, Module1.bnj((&p->manager)).streamingProcesses.ConvertAll(info => info.ProcessId));
+			Assert.Equal(new[] { 8 }, Module1.Get((&p->manager)).streamingProcesses.ConvertAll(info => info.ProcessId));
 		}
 
 		[Fact]
@@ -89,10 +89,10 @@ namespace CaptureCore.Tests
 		{
 			p->aa=1;
 			Module1.bgc(p, FeatureState.Waiting);
-			Assert.Equal(FeatureState.Waiting, Module1.bnj((&p->manager)).featureStates.RecordSoundcardFeatureState);
+			Assert.Equal(FeatureState.Waiting, Module1.Get((&p->manager)).featureStates.RecordSoundcardFeatureState);
 			Assert.Equal(0, p->u0.a);
 			Module1.bgc(p, FeatureState.Ready);
-			Assert.Equal(FeatureState.Ready, Module1.bnj((&p->manager)).featureStates.RecordSoundcardFeatureState);
+			Assert.Equal(FeatureState.Ready, Module1.Get((&p->manager)).featureStates.RecordSoundcardFeatureState);
 			Assert.Equal(1, p->u0.a);
 		}
 
@@ -100,7 +100,7 @@ namespace CaptureCore.Tests
 		public void Job04_ScreenCaptureStatesOnTheListenerPartAndThePromptAtTheTimeLimit()
 		{
 			CCaptureCore* listener = (CCaptureCore*)(&p->listener);
-			FeatureStates states = Module1.bnj((&p->manager)).featureStates;
+			FeatureStates states = Module1.Get((&p->manager)).featureStates;
 			dialog.answer=true;
 			Module1.bgd(listener);
 			Assert.Equal(FeatureState.Waiting, states.ScreenCaptureFeatureState);
@@ -169,15 +169,15 @@ namespace CaptureCore.Tests
 			album.a.a=(char*)Marshal.StringToHGlobalUni("Album");
 			genre.a.a=null;
 			Module1.bgz(p, &artist, &album, 2026, &genre, 4, true);
-			Module1.cqg(&artist);
-			Module1.cqg(&album);
+			Module1.Destroy(&artist);
+			Module1.Destroy(&album);
 			SessionTags tags = Tagging.tags;
 			Assert.Equal(("Artist", "Album", 2026, "", 4, true), (tags.Artist, tags.Album, tags.Year, tags.Genre, tags.TrackNumber, tags.AutoIncrementTrackNumber));
 			Module1.bhb(p, true);
 			Assert.True(Tagging.tagsActive);
 			TvSessionTags tvTags = new TvSessionTags();
 			Module1.bha(p, tvTags);
-			Assert.Same(tvTags, Module1.bjd((&p->tvSessionTags)));
+			Assert.Same(tvTags, Module1.Get((&p->tvSessionTags)));
 		}
 
 		[Fact]
@@ -239,19 +239,19 @@ namespace CaptureCore.Tests
 		{
 			string pushed = null;
 			bool? value = null;
-			Module1.bmk((&p->userDataEvents)).SessionInfoChanged+=(info, flag) => { pushed=info; value=flag; };
+			Module1.Get((&p->userDataEvents)).SessionInfoChanged+=(info, flag) => { pushed=info; value=flag; };
 			p->sessionInfo.a=(char*)Marshal.StringToHGlobalUni("session");
 			p->bK=3;
 			p->bL=4;
-			Module1.bjp((&p->siteHint), new SiteHint());
-			Module1.bjf((&p->tvSessionTags), new TvSessionTags());
+			Module1.Set((&p->siteHint), new SiteHint());
+			Module1.Set((&p->tvSessionTags), new TvSessionTags());
 			Module1.bif(p);
 			Marshal.FreeHGlobal((IntPtr)p->sessionInfo.a);
 			Assert.Equal("", pushed);
 			Assert.False(value);
 			Assert.Equal((0, 0), (p->bK, p->bL));
-			Assert.Null(Module1.bjn((&p->siteHint)));
-			Assert.Null(Module1.bjd((&p->tvSessionTags)));
+			Assert.Null(Module1.Get((&p->siteHint)));
+			Assert.Null(Module1.Get((&p->tvSessionTags)));
 		}
 
 		[Fact]
@@ -263,7 +263,7 @@ namespace CaptureCore.Tests
 			Module1.bil(p, item, audio, video);
 			Assert.False(string.IsNullOrEmpty(audio.TormeraItemInfoKey));
 			Assert.Equal(audio.TormeraItemInfoKey, video.TormeraItemInfoKey);
-			DownloadingItemInfo info = Module1.biu((&p->resolver)).infos[audio.TormeraItemInfoKey];
+			DownloadingItemInfo info = Module1.Get((&p->resolver)).infos[audio.TormeraItemInfoKey];
 			Assert.Equal(("https://example.com/a.mp3", "source", "plugin", "clip", false), (info.DownloadUrl, info.SourceKey, info.PluginName, info.ClipUID, info.IsVideo));
 			item.ToBeSkipped=false;
 			item.TormeraItemInfoKey=audio.TormeraItemInfoKey;
@@ -290,7 +290,7 @@ namespace CaptureCore.Tests
 		{
 			COMediatorManaged mediator = new COMediatorManaged();
 			Module1.bgu(p, mediator);
-			Assert.Same(mediator, Module1.biy((&p->mediator)));
+			Assert.Same(mediator, Module1.Get((&p->mediator)));
 			IDomainRecognizerNative recognizer;
 			p->domainRecognizer=&recognizer;
 			Assert.True(Module1.bgv(p)==&recognizer);
@@ -306,42 +306,42 @@ namespace CaptureCore.Tests
 		{
 			DownloadingItemsInfoResolver resolver = new DownloadingItemsInfoResolver();
 			ResolverSlot g;
-			Module1.biv(Module1.bix(&g), resolver);
-			Assert.Same(resolver, Module1.biu(&g));
-			Module1.biw(&g);
+			Module1.Set(Module1.Alloc(&g), resolver);
+			Assert.Same(resolver, Module1.Get(&g));
+			Module1.Free(&g);
 			Assert.True(g.a==null);
 			COMediatorManaged mediator = new COMediatorManaged();
 			MediatorSlot h;
-			Module1.bja(Module1.bjc(&h), mediator);
-			Assert.Same(mediator, Module1.biz(&h));
-			Module1.bjb(&h);
+			Module1.Set(Module1.Alloc(&h), mediator);
+			Assert.Same(mediator, Module1.Target(&h));
+			Module1.Free(&h);
 			Assert.True(h.a==null);
 			TvSessionTags tags = new TvSessionTags();
 			TvSessionTagsSlot i;
-			Module1.bjf(Module1.bjh(&i), tags);
-			Assert.Same(tags, Module1.bje(&i));
-			Module1.bjg(&i);
+			Module1.Set(Module1.Alloc(&i), tags);
+			Assert.Same(tags, Module1.Target(&i));
+			Module1.Free(&i);
 			Assert.True(i.a==null);
 			FingerprintServiceManaged service = new FingerprintServiceManaged();
 			FingerprintServiceSlot j;
-			Module1.bjk(Module1.bjm(&j), service);
-			Assert.Same(service, Module1.bji(&j));
-			Assert.Same(service, Module1.bjj(&j));
-			Module1.bjl(&j);
+			Module1.Set(Module1.Alloc(&j), service);
+			Assert.Same(service, Module1.Get(&j));
+			Assert.Same(service, Module1.Target(&j));
+			Module1.Free(&j);
 			Assert.True(j.a==null);
 			SiteHint siteHint = new SiteHint();
 			SiteHintSlot k;
-			Module1.bjp(Module1.bjr(&k), siteHint);
-			Assert.Same(siteHint, Module1.bjo(&k));
-			Module1.bjq(&k);
+			Module1.Set(Module1.Alloc(&k), siteHint);
+			Assert.Same(siteHint, Module1.Target(&k));
+			Module1.Free(&k);
 			Assert.True(k.a==null);
 			MetaWebExConfigManaged config = new MetaWebExConfigManaged();
 			MetaWebExConfigSlot l;
 			l.a=((IntPtr)GCHandle.Alloc(config)).ToPointer();
-			Assert.Same(config, Module1.bjs(&l));
+			Assert.Same(config, Module1.Get(&l));
 			gf f;
 			f.a=l.a;
-			Module1.bit(&f);
+			Module1.Free(&f);
 			Assert.True(f.a==null);
 		}
 
@@ -354,9 +354,9 @@ namespace CaptureCore.Tests
 			fz.a.ai=Marshal.AllocHGlobal(16);
 			fx.a.ai=Marshal.AllocHGlobal(16);
 			gd.a.ai=Marshal.AllocHGlobal(16);
-			Module1.bip(&fz);
-			Module1.bir(&fx);
-			Module1.bis(&gd);
+			Module1.Destroy(&fz);
+			Module1.Destroy(&fx);
+			Module1.Destroy(&gd);
 			Assert.Equal((0, 0, 0), (fz.a.ai, fx.a.ai, gd.a.ai));
 		}
 
@@ -367,7 +367,7 @@ namespace CaptureCore.Tests
 		{
 			Module1.bgc(p, FeatureState.Ready);
 			Assert.Equal(0, p->u0.a);
-			Module1.bnj((&p->manager)).featureStates=null;
+			Module1.Get((&p->manager)).featureStates=null;
 			p->aa=1;
 			Module1.bgc(p, FeatureState.Ready);
 			Assert.Equal(1, p->u0.a);
@@ -448,7 +448,7 @@ namespace CaptureCore.Tests
 		{
 			VideoLinkParams video = new VideoLinkParams();
 			Module1.bil(p, null, null, video);
-			DownloadingItemInfo info = Module1.biu((&p->resolver)).infos[video.TormeraItemInfoKey];
+			DownloadingItemInfo info = Module1.Get((&p->resolver)).infos[video.TormeraItemInfoKey];
 			Assert.Equal((false, false, null), (info.ToBeSkipped, info.IsVideo, info.DownloadUrl));
 		}
 
