@@ -7,7 +7,7 @@ using MetaWebEx;
 unsafe
 {
 	CCaptureCore* core = (CCaptureCore*)NativeMemory.AllocZeroed((nuint)sizeof(CCaptureCore));
-	Module1.bfy(core, new CaptureFeatures(), new ManagedInterfaces.FeatureLimits());
+	Module1.Construct(core, new CaptureFeatures(), new ManagedInterfaces.FeatureLimits());
 	JSCodeStorage storage = new JSCodeStorage();
 	storage.code[(JSCodeScope)0]="console.log('page');";
 	storage.code[(JSCodeScope)1]="console.log('frame');";
@@ -21,20 +21,20 @@ unsafe
 	CaptureCoreItem audioItem = new CaptureCoreItem { HasUserDescription=true, ToBeSkipped=true };
 	CaptureCoreTormeraItem video = new CaptureCoreTormeraItem { Id=1, coreItem=videoItem, mweItem=new MetaWebExItem(), Category=CaptureCoreCategory.EmbeddedCode };
 	CaptureCoreTormeraItem audio = new CaptureCoreTormeraItem { Id=2, coreItem=audioItem, mweItem=new MetaWebExItem(), Category=CaptureCoreCategory.AnnotationItem };
-	Module1.bgw(core, video);
-	Module1.bgw(core, audio);
-	Console.WriteLine("bfz: unknown "+Module1.bfz(core, 3)+", video "+Module1.bfz(core, 1)+", audio "+Module1.bfz(core, 2));
+	Module1.OnNewItem(core, video);
+	Module1.OnNewItem(core, audio);
+	Console.WriteLine("NeedsUserDescription: unknown "+Module1.NeedsUserDescription(core, 3)+", video "+Module1.NeedsUserDescription(core, 1)+", audio "+Module1.NeedsUserDescription(core, 2));
 	ManagedConfig.MetaWebConfig.Instance.AutoRecordVideo=true;
-	Console.WriteLine("bhg: video "+Module1.bhg(core, video)+", audio "+Module1.bhg(core, audio));
-	Console.WriteLine("bgr: "+Module1.bgr(core));
+	Console.WriteLine("IsAutoRecord: video "+Module1.IsAutoRecord(core, video)+", audio "+Module1.IsAutoRecord(core, audio));
+	Console.WriteLine("HasActiveRecording: "+Module1.HasActiveRecording(core));
 
 	ATL.CStringT artist, album, genre;
 	artist.a.a=(char*)Marshal.StringToHGlobalUni("The Artist");
 	album.a.a=(char*)Marshal.StringToHGlobalUni("The Album");
 	genre.a.a=(char*)Marshal.StringToHGlobalUni("Jazz");
-	Module1.bgz(core, &artist, &album, 2026, &genre, 1, true);
-	SessionTags tags = ((StreamRecorderFeature)Module1.bhs(core, false)).tags;
-	Console.WriteLine("bgz: "+tags.Artist+" / "+tags.Album+" / "+tags.Year+" / "+tags.Genre+" / "+tags.TrackNumber);
+	Module1.SetSessionTags(core, &artist, &album, 2026, &genre, 1, true);
+	SessionTags tags = ((StreamRecorderFeature)Module1.GetStreamRecorderFeature(core, false)).tags;
+	Console.WriteLine("SetSessionTags: "+tags.Artist+" / "+tags.Album+" / "+tags.Year+" / "+tags.Genre+" / "+tags.TrackNumber);
 	Module1.Destroy(&artist);
 	Module1.Destroy(&album);
 	Module1.Destroy(&genre);
@@ -42,18 +42,18 @@ unsafe
 	SiteHint siteHint = new SiteHint();
 	siteHint.Browsers.Add(new SiteHintBrowser { Id="firefox" });
 	siteHint.Browsers.Add(new SiteHintBrowser { Id="chrome" });
-	Console.WriteLine("bic: "+Module1.bic(core, siteHint, "Chrome.exe").Id);
+	Console.WriteLine("FindBrowser: "+Module1.FindBrowser(core, siteHint, "Chrome.exe").Id);
 
 	AudioLinkParams link = new AudioLinkParams { Url="https://example.com/song.mp3" };
-	Module1.bil(core, audioItem, link, null);
+	Module1.SaveDownloadingItemInfo(core, audioItem, link, null);
 	audioItem.ToBeSkipped=false;
 	audioItem.TormeraItemInfoKey=link.TormeraItemInfoKey;
-	Module1.bim(core, audioItem);
-	Console.WriteLine("bil: key "+link.TormeraItemInfoKey+"; bim: to be skipped "+audioItem.ToBeSkipped);
+	Module1.RestoreDownloadingItemInfo(core, audioItem);
+	Console.WriteLine("SaveDownloadingItemInfo: key "+link.TormeraItemInfoKey+"; RestoreDownloadingItemInfo: to be skipped "+audioItem.ToBeSkipped);
 	Console.WriteLine("bhl: "+Module1.bhl(core)+" bhm: "+Module1.bhm(core));
 
 	Module1.bhn(core, video);
-	Module1.Get((&core->userDataEvents)).SessionInfoChanged+=(info, value) => Console.WriteLine("bif: session info \""+info+"\"");
-	Module1.bif(core);
+	Module1.Get((&core->userDataEvents)).SessionInfoChanged+=(info, value) => Console.WriteLine("ResetSession: session info \""+info+"\"");
+	Module1.ResetSession(core);
 	NativeMemory.Free(core);
 }

@@ -9,7 +9,7 @@ namespace CaptureCore
 		/// The core's constructor. Every handle slot is allocated, and the managed parts, the host's
 		/// features and its limits are put in.
 		/// </summary>
-		internal static unsafe CCaptureCore* bfy(CCaptureCore* p, MetaWebEx.CaptureFeatures features, ManagedInterfaces.FeatureLimits limits)
+		internal static unsafe CCaptureCore* Construct(CCaptureCore* p, MetaWebEx.CaptureFeatures features, ManagedInterfaces.FeatureLimits limits)
 		{
 			p->features.a=((IntPtr)(GCHandle.Alloc(features))).ToPointer();
 			p->ab.a=((IntPtr)(GCHandle.Alloc(limits))).ToPointer();

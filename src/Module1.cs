@@ -12,7 +12,7 @@ namespace CaptureCore
 		/// An unknown id counts as true. An item in edit mode is always false. Otherwise the result
 		/// is true only when the item has no user description yet.
 		/// </summary>
-		internal static unsafe bool bfz(CCaptureCore* p, int id)
+		internal static unsafe bool NeedsUserDescription(CCaptureCore* p, int id)
 		{
 			CaptureCoreTormeraItem item = Get((&p->manager)).GetItem(id);
 			if(item==null)
@@ -21,21 +21,21 @@ namespace CaptureCore
 				return false;
 			return !item.coreItem.HasUserDescription;
 		}
-		internal static unsafe void bga(CCaptureCore* p, IMetaWebExListener.StreamingProcessInfo processInfo)
+		internal static unsafe void OnStreamingProcessCreated(CCaptureCore* p, IMetaWebExListener.StreamingProcessInfo processInfo)
 		{
 			StreamingProcessInfo info = null;
 			info=ToManaged(processInfo);
 			Get((&p->manager)).OnStreamingProcessCreated(info);
 			return;
 		}
-		internal static unsafe void bgb(CCaptureCore* p, IMetaWebExListener.StreamingProcessInfo processInfo)
+		internal static unsafe void OnStreamingProcessDestroyed(CCaptureCore* p, IMetaWebExListener.StreamingProcessInfo processInfo)
 		{
 			StreamingProcessInfo info = null;
 			info=ToManaged(processInfo);
 			Get((&p->manager)).OnStreamingProcessDestroyed(info);
 			return;
 		}
-		internal static unsafe void bgc(CCaptureCore* p, Capture.FeatureState state)
+		internal static unsafe void OnRecordSoundcardFeatureState(CCaptureCore* p, Capture.FeatureState state)
 		{
 			if(null!=Get((&p->manager)).featureStates)
 				Get((&p->manager)).featureStates.RecordSoundcardFeatureState=state;
@@ -47,7 +47,7 @@ namespace CaptureCore
 				bvi(&p->u0);
 			return;
 		}
-		internal static unsafe void bgd(CCaptureCore* p)
+		internal static unsafe void OnScreenCaptureWaiting(CCaptureCore* p)
 		{
 			// p points 4 bytes into an enclosing CCaptureCore, so stepping back 4 bytes recovers
 			// the owning object. This only holds while that sub-object stays at offset 4 in the
@@ -57,7 +57,7 @@ namespace CaptureCore
 				Get((&core->manager)).featureStates.ScreenCaptureFeatureState=Capture.FeatureState.Waiting;
 			return;
 		}
-		internal static unsafe void bge(CCaptureCore* p)
+		internal static unsafe void OnScreenCaptureStarted(CCaptureCore* p)
 		{
 			// Same 4-byte adjustment as above. p is the embedded sub-object, not the CCaptureCore
 			// itself.
@@ -66,7 +66,7 @@ namespace CaptureCore
 				Get((&core->manager)).featureStates.ScreenCaptureFeatureState=Capture.FeatureState.Capturing;
 			return;
 		}
-		internal static unsafe void bgf(CCaptureCore* p, bool timeLimitReached)
+		internal static unsafe void OnScreenCaptureStopped(CCaptureCore* p, bool timeLimitReached)
 		{
 			// Same 4-byte adjustment. Both the state update and the prompt below must use core,
 			// not p.
@@ -79,7 +79,7 @@ namespace CaptureCore
 				bho(core, ManagedInterfaces.EnumTormeraFeatures.eaf_DVRScreenRecordMemory);
 			return;
 		}
-		internal static unsafe IAudioCore bgl(CCaptureCore* p)
+		internal static unsafe IAudioCore GetAudioCore(CCaptureCore* p)
 		{
 			IAudioCore audioCore;
 			MetaWebExInterfaceLoader loader = null;
@@ -90,16 +90,16 @@ namespace CaptureCore
 			audioCore=loader.LoadInterface<IAudioCore>();
 			return audioCore;
 		}
-		internal static unsafe bool bgr(CCaptureCore* p)
+		internal static unsafe bool HasActiveRecording(CCaptureCore* p)
 		{
 			bool videoRecording;
 			bool audioRecording = false;
 			videoRecording=false;
 			// HasActiveRecording is queried only for the kinds enabled through audioEnabled or
 			// videoEnabled. A disabled kind counts as not recording even if items exist.
-			if(bgx(p, false))
+			if(IsCaptureEnabled(p, false))
 				audioRecording=Get((&p->manager)).HasActiveRecording(false);
-			if(bgx(p, true))
+			if(IsCaptureEnabled(p, true))
 				videoRecording=Get((&p->manager)).HasActiveRecording(true);
 			return audioRecording==true
 			||videoRecording==true;
@@ -107,13 +107,13 @@ namespace CaptureCore
 		internal static unsafe void bgt(CCaptureCore* p)
 		{
 		}
-		internal static unsafe void bgu(CCaptureCore* p, ManagedInterfaces.ICOMediatorManaged mediator)
+		internal static unsafe void SetMediator(CCaptureCore* p, ManagedInterfaces.ICOMediatorManaged mediator)
 		{
 			Set((&p->mediator), mediator);
 			return;
 		}
-		internal static unsafe IDomainRecognizerNative* bgv(CCaptureCore* p)=>p->domainRecognizer;
-		internal static unsafe void bgw(CCaptureCore* p, CaptureCoreTormeraItem item)
+		internal static unsafe IDomainRecognizerNative* GetDomainRecognizer(CCaptureCore* p)=>p->domainRecognizer;
+		internal static unsafe void OnNewItem(CCaptureCore* p, CaptureCoreTormeraItem item)
 		{
 			Get((&p->manager)).OnNewItem(item);
 			return;
@@ -121,16 +121,16 @@ namespace CaptureCore
 		/// <summary>
 		/// videoEnabled gates video and audioEnabled gates audio. Any nonzero value means enabled.
 		/// </summary>
-		internal static unsafe bool bgx(CCaptureCore* p, bool isVideo) => 
+		internal static unsafe bool IsCaptureEnabled(CCaptureCore* p, bool isVideo) => 
 		(isVideo)?
 		(p->videoEnabled!=0):
 		(p->audioEnabled!=0);
 		/// <summary>
 		/// True when at least one of audio or video is enabled.
 		/// </summary>
-		internal static unsafe bool bgx(CCaptureCore* p) => bgx(p, false)==true
-		||bgx(p, true)==true;
-		internal static unsafe void bgz(CCaptureCore* p, ATL.CStringT* artist, ATL.CStringT* album, int year, ATL.CStringT* genre, int trackNumber, bool autoIncrementTrackNumber)
+		internal static unsafe bool IsCaptureEnabled(CCaptureCore* p) => IsCaptureEnabled(p, false)==true
+		||IsCaptureEnabled(p, true)==true;
+		internal static unsafe void SetSessionTags(CCaptureCore* p, ATL.CStringT* artist, ATL.CStringT* album, int year, ATL.CStringT* genre, int trackNumber, bool autoIncrementTrackNumber)
 		{
 			SessionTags tags = null;
 			// Tags are applied only when the feature container exists. Otherwise they are silently
@@ -148,12 +148,12 @@ namespace CaptureCore
 			}
 			return;
 		}
-		internal static unsafe void bha(CCaptureCore* p, ManagedInterfaces.TvSessionTags tags)
+		internal static unsafe void SetTvSessionTags(CCaptureCore* p, ManagedInterfaces.TvSessionTags tags)
 		{
 			Set((&p->tvSessionTags), tags);
 			return;
 		}
-		internal static unsafe void bhb(CCaptureCore* p, bool value)
+		internal static unsafe void SetSessionTagsActive(CCaptureCore* p, bool value)
 		{
 			if((Target((&p->features))??null)!=null)
 				((IStreamRecorderFeature)(Get((&p->features)).StreamRecorderWithTaggingFeature)).SetSessionTagsActive(value);
@@ -163,20 +163,20 @@ namespace CaptureCore
 		/// Success always counts. A fatal error counts only for items flagged FinalizeIt, and every
 		/// other result returns false.
 		/// </summary>
-		internal static unsafe bool bhc(CCaptureCore* p, EOperationResult downloadResult, CaptureCoreTormeraItem item) => 
+		internal static unsafe bool IsDownloadFinished(CCaptureCore* p, EOperationResult downloadResult, CaptureCoreTormeraItem item) => 
 		downloadResult==EOperationResult.eorSuccess
 		||(downloadResult==EOperationResult.eorFatalError&&
 		item.FinalizeIt);
-		internal static unsafe bool bhg(CCaptureCore* p, CaptureCoreTormeraItem item)
+		internal static unsafe bool IsAutoRecord(CCaptureCore* p, CaptureCoreTormeraItem item)
 		{
 			bool autoRecord;
 			// The item's own auto-record attribute wins. The configuration is consulted only when
 			// that attribute is false.
 			autoRecord=item.mweItem.Attribs.IsAutoRecordable
-			||bhh(p, item.Category, item.coreItem.IsVideo);
+			||IsAutoRecord(p, item.Category, item.coreItem.IsVideo);
 			return autoRecord;
 		}
-		internal static unsafe bool bhh(CCaptureCore* p, CaptureCoreCategory category, bool isVideo)
+		internal static unsafe bool IsAutoRecord(CCaptureCore* p, CaptureCoreCategory category, bool isVideo)
 		{
 			bool autoRecord;
 			// Embedded code follows the video or MP3-link setting depending on isVideo. Annotation
@@ -199,7 +199,7 @@ namespace CaptureCore
 			}
 			return autoRecord;
 		}
-		internal static unsafe ICaptureCoreUDESignalManager* bhk(CCaptureCore* p)=>&p->udeSignalManager;
+		internal static unsafe ICaptureCoreUDESignalManager* GetUDESignalManager(CCaptureCore* p)=>&p->udeSignalManager;
 		internal static unsafe string bhl(CCaptureCore* p)
 		{
 			string code;
@@ -282,12 +282,12 @@ namespace CaptureCore
 			}
 			return;
 		}
-		internal static unsafe void bhq(CCaptureCore* p, ATL.CStringT* siteHintSourceKey)
+		internal static unsafe void ReleaseSiteHintSourceKey(CCaptureCore* p, ATL.CStringT* siteHintSourceKey)
 		{
 			Destroy(siteHintSourceKey);
 			return;
 		}
-		internal static unsafe IFeature bhr(CCaptureCore* p, bool isVideo)
+		internal static unsafe IFeature GetInternetFeature(CCaptureCore* p, bool isVideo)
 		{
 			if((Target((&p->features))??null)==null)
 				return null;
@@ -295,7 +295,7 @@ namespace CaptureCore
 				return Get((&p->features)).InternetVideoFeature;
 			return Get((&p->features)).InternetAudioFeature;
 		}
-		internal static unsafe IFeature bhs(CCaptureCore* p, bool isContinuous)
+		internal static unsafe IFeature GetStreamRecorderFeature(CCaptureCore* p, bool isContinuous)
 		{
 			if((Target((&p->features))??null)==null)
 				return null;
@@ -303,7 +303,7 @@ namespace CaptureCore
 				return Get((&p->features)).StreamRecorderContinuousFeature;
 			return Get((&p->features)).StreamRecorderWithTaggingFeature;
 		}
-		internal static unsafe void bhu(CCaptureCore* p, bool bEnable)
+		internal static unsafe void SetAllowedToGetTagsFromStreamingService(CCaptureCore* p, bool bEnable)
 		{
 			// Both stream recorders get the same flag, so continuous and tagging recordings stay
 			// consistent.
@@ -313,7 +313,7 @@ namespace CaptureCore
 			((IStreamRecorderFeature)(Get((&p->features)).StreamRecorderWithTaggingFeature)).IsAllowedToGetTagsFromStreamingService=bEnable;
 			return;
 		}
-		internal static unsafe void bhv(CCaptureCore* p, bool bCapture)
+		internal static unsafe void CaptureSubtitles(CCaptureCore* p, bool bCapture)
 		{
 			if((Target((&p->features))??null)==null)
 				return;
@@ -325,7 +325,7 @@ namespace CaptureCore
 				Get((&p->features)).InternetVideoFeature.GetHookEngine().GetVideoHook().CaptureSubtitles(bCapture);
 			return;
 		}
-		internal static unsafe void bhw(CCaptureCore* p, bool bSearch, string languages)
+		internal static unsafe void SearchSubtitles(CCaptureCore* p, bool bSearch, string languages)
 		{
 			if((Target((&p->features))??null)==null)
 				return;
@@ -336,7 +336,7 @@ namespace CaptureCore
 				Get((&p->features)).InternetVideoFeature.GetHookEngine().GetVideoHook().SearchSubtitles(bSearch, languages);
 			return;
 		}
-		internal static unsafe void bhx(CCaptureCore* p, bool bEnable)
+		internal static unsafe void SetAdvancedSplitting(CCaptureCore* p, bool bEnable)
 		{
 			if((Target((&p->features))??null)==null)
 				return;
@@ -347,31 +347,31 @@ namespace CaptureCore
 		/// <summary>
 		/// Returns null when the feature container is absent, so callers must handle a null speed.
 		/// </summary>
-		internal static unsafe RecordingSpeed bhy(CCaptureCore* p) => ((Target((&p->features))??null)==null)?
+		internal static unsafe RecordingSpeed GetRecordingSpeed(CCaptureCore* p) => ((Target((&p->features))??null)==null)?
 		null:
 		Get((&p->features)).InternetVideoFeature.CurrentRecordingSpeed;
-		internal static unsafe void bhz(CCaptureCore* p, RecordingSpeed value)
+		internal static unsafe void SetRecordingSpeed(CCaptureCore* p, RecordingSpeed value)
 		{
 			if((Target((&p->features))??null)==null)
 				return;
 			Get((&p->features)).InternetVideoFeature.CurrentRecordingSpeed=value;
 			return;
 		}
-		internal static unsafe void bia(CCaptureCore* p, string browserId)
+		internal static unsafe void SetBrowserId(CCaptureCore* p, string browserId)
 		{
 			if((Target((&p->features))??null)==null)
 				return;
 			Get((&p->features)).InternetVideoFeature.BrowserId=browserId;
 			return;
 		}
-		internal static unsafe void bib(CCaptureCore* p, bool bEnable)
+		internal static unsafe void RecordOneVideoMode(CCaptureCore* p, bool bEnable)
 		{
 			if((Target((&p->features))??null)==null)
 				return;
 			Get((&p->features)).InternetVideoFeature.RecordOneVideoMode(bEnable);
 			return;
 		}
-		internal static unsafe SiteHintBrowser bic(CCaptureCore* p, SiteHint siteHint, string mainProcessName)
+		internal static unsafe SiteHintBrowser FindBrowser(CCaptureCore* p, SiteHint siteHint, string mainProcessName)
 		{
 			SiteHintBrowser browser = null;
 			List<SiteHintBrowser>.Enumerator enumerator = siteHint.Browsers.GetEnumerator();
@@ -389,7 +389,7 @@ namespace CaptureCore
 			}
 			return null;
 		}
-		internal static unsafe void bif(CCaptureCore* p)
+		internal static unsafe void ResetSession(CCaptureCore* p)
 		{
 			// sessionInfo is cleared before it is read below, so the session info pushed to the events is
 			// the emptied value.
@@ -405,7 +405,7 @@ namespace CaptureCore
 			Set((&p->tvSessionTags), null);
 			return;
 		}
-		internal static unsafe void bil(CCaptureCore* p, CaptureCore.ICaptureCoreItem captureCoreItem, AudioLinkParams audioLinkParams, VideoLinkParams videoLinkParams)
+		internal static unsafe void SaveDownloadingItemInfo(CCaptureCore* p, CaptureCore.ICaptureCoreItem captureCoreItem, AudioLinkParams audioLinkParams, VideoLinkParams videoLinkParams)
 		{
 			Capture.DownloadingItemInfo info = null;
 			// The new info generates its own item key, which is copied into the link params so
@@ -429,7 +429,7 @@ namespace CaptureCore
 			Get((&p->resolver)).SaveDownloadingItemInfo(info);
 			return;
 		}
-		internal static unsafe void bim(CCaptureCore* p, CaptureCore.ICaptureCoreItem captureCoreItem)
+		internal static unsafe void RestoreDownloadingItemInfo(CCaptureCore* p, CaptureCore.ICaptureCoreItem captureCoreItem)
 		{
 			Get((&p->resolver)).RestoreDownloadingItemInfo(captureCoreItem);
 			return;
@@ -588,7 +588,7 @@ namespace CaptureCore
 		[System.Security.SecuritySafeCritical]
 		internal static unsafe TvSessionTagsSlot* Alloc(TvSessionTagsSlot* p)
 		{
-			// Same allocation pattern for the TV session tags slot, which bif resets to null
+			// Same allocation pattern for the TV session tags slot, which ResetSession resets to null
 			// rather than freeing.
 			IntPtr handle = (IntPtr)(GCHandle.Alloc(null));
 			p->a=handle.ToPointer();
@@ -674,7 +674,7 @@ namespace CaptureCore
 		[System.Security.SecuritySafeCritical]
 		internal static unsafe SiteHintSlot* Alloc(SiteHintSlot* p)
 		{
-			// Same allocation pattern for the site hint slot, which bif also resets to null.
+			// Same allocation pattern for the site hint slot, which ResetSession also resets to null.
 			IntPtr handle = (IntPtr)(GCHandle.Alloc(null));
 			p->a=handle.ToPointer();
 			return p;

@@ -3,8 +3,9 @@ using System.Runtime.InteropServices;
 namespace CaptureCore
 {
 	/// <summary>
-	/// The native capture core. listener is the screen-capture listener part, which bgd, bge and bgf
-	/// receive; it must stay at offset 4.
+	/// The native capture core. listener is the screen-capture listener part, which
+	/// OnScreenCaptureWaiting, OnScreenCaptureStarted and OnScreenCaptureStopped receive; it must
+	/// stay at offset 4.
 	/// </summary>
 	[StructLayout(LayoutKind.Sequential)]
 	internal unsafe struct CCaptureCore

@@ -45,7 +45,7 @@ namespace CaptureCore.Tests
 		{
 			CCaptureCore* core = (CCaptureCore*)NativeMemory.AllocZeroed((nuint)sizeof(CCaptureCore));
 			cores.Add((IntPtr)core);
-			return Module1.bfy(core, containerOrNull, limits);
+			return Module1.Construct(core, containerOrNull, limits);
 		}
 
 		public void Dispose()
@@ -65,22 +65,22 @@ namespace CaptureCore.Tests
 		public void Job01_NewItemsReachTheManagerAndTheDescriptionCheckFollowsThem()
 		{
 			CaptureCoreTormeraItem item = Item(1, CaptureCoreCategory.EmbeddedCode, true);
-			Module1.bgw(p, item);
-			Module1.bgw(p, Item(2, CaptureCoreCategory.EmbeddedCode, true, isEditMode: true));
-			Module1.bgw(p, Item(3, CaptureCoreCategory.EmbeddedCode, true, hasUserDescription: true));
+			Module1.OnNewItem(p, item);
+			Module1.OnNewItem(p, Item(2, CaptureCoreCategory.EmbeddedCode, true, isEditMode: true));
+			Module1.OnNewItem(p, Item(3, CaptureCoreCategory.EmbeddedCode, true, hasUserDescription: true));
 			Assert.Same(item, Module1.Get((&p->manager)).GetItem(1));
-			Assert.True(Module1.bfz(p, 9));
-			Assert.True(Module1.bfz(p, 1));
-			Assert.False(Module1.bfz(p, 2));
-			Assert.False(Module1.bfz(p, 3));
+			Assert.True(Module1.NeedsUserDescription(p, 9));
+			Assert.True(Module1.NeedsUserDescription(p, 1));
+			Assert.False(Module1.NeedsUserDescription(p, 2));
+			Assert.False(Module1.NeedsUserDescription(p, 3));
 		}
 
 		[Fact]
 		public void Job02_StreamingProcessesAreTrackedByProcessId()
 		{
-			Module1.bga(p, new IMetaWebExListener.StreamingProcessInfo { ProcessId=7 });
-			Module1.bga(p, new IMetaWebExListener.StreamingProcessInfo { ProcessId=8 });
-			Module1.bgb(p, new IMetaWebExListener.StreamingProcessInfo { ProcessId=7 });
+			Module1.OnStreamingProcessCreated(p, new IMetaWebExListener.StreamingProcessInfo { ProcessId=7 });
+			Module1.OnStreamingProcessCreated(p, new IMetaWebExListener.StreamingProcessInfo { ProcessId=8 });
+			Module1.OnStreamingProcessDestroyed(p, new IMetaWebExListener.StreamingProcessInfo { ProcessId=7 });
 			Assert.Equal(new[] { 8 }, Module1.Get((&p->manager)).streamingProcesses.ConvertAll(info => info.ProcessId));
 		}
 
@@ -88,10 +88,10 @@ namespace CaptureCore.Tests
 		public void Job03_SoundcardReadyWithAaGoesOnToTheRecording()
 		{
 			p->aa=1;
-			Module1.bgc(p, FeatureState.Waiting);
+			Module1.OnRecordSoundcardFeatureState(p, FeatureState.Waiting);
 			Assert.Equal(FeatureState.Waiting, Module1.Get((&p->manager)).featureStates.RecordSoundcardFeatureState);
 			Assert.Equal(0, p->u0.a);
-			Module1.bgc(p, FeatureState.Ready);
+			Module1.OnRecordSoundcardFeatureState(p, FeatureState.Ready);
 			Assert.Equal(FeatureState.Ready, Module1.Get((&p->manager)).featureStates.RecordSoundcardFeatureState);
 			Assert.Equal(1, p->u0.a);
 		}
@@ -102,15 +102,15 @@ namespace CaptureCore.Tests
 			CCaptureCore* listener = (CCaptureCore*)(&p->listener);
 			FeatureStates states = Module1.Get((&p->manager)).featureStates;
 			dialog.answer=true;
-			Module1.bgd(listener);
+			Module1.OnScreenCaptureWaiting(listener);
 			Assert.Equal(FeatureState.Waiting, states.ScreenCaptureFeatureState);
-			Module1.bge(listener);
+			Module1.OnScreenCaptureStarted(listener);
 			Assert.Equal(FeatureState.Capturing, states.ScreenCaptureFeatureState);
-			Module1.bgf(listener, false);
+			Module1.OnScreenCaptureStopped(listener, false);
 			Assert.Equal(FeatureState.Ready, states.ScreenCaptureFeatureState);
 			Assert.Null(dialog.askedContext);
-			Module1.bge(listener);
-			Module1.bgf(listener, true);
+			Module1.OnScreenCaptureStarted(listener);
+			Module1.OnScreenCaptureStopped(listener, true);
 			Assert.Equal(FeatureState.Ready, states.ScreenCaptureFeatureState);
 			Assert.Equal(EnumTormeraFeatures.eaf_DVRScreenRecordMemory, dialog.unavailableFeature);
 		}
@@ -118,36 +118,36 @@ namespace CaptureCore.Tests
 		[Fact]
 		public void Job05_ActiveRecordingCountsOnlyEnabledKinds()
 		{
-			Module1.bgw(p, Item(1, CaptureCoreCategory.EmbeddedCode, true));
-			Assert.True(Module1.bgr(p));
+			Module1.OnNewItem(p, Item(1, CaptureCoreCategory.EmbeddedCode, true));
+			Assert.True(Module1.HasActiveRecording(p));
 			p->videoEnabled=0;
-			Assert.False(Module1.bgr(p));
-			Assert.True(Module1.bgx(p));
+			Assert.False(Module1.HasActiveRecording(p));
+			Assert.True(Module1.IsCaptureEnabled(p));
 			p->audioEnabled=0;
-			Assert.False(Module1.bgx(p));
+			Assert.False(Module1.IsCaptureEnabled(p));
 		}
 
 		[Fact]
 		public void Job06_AutoRecordTakesTheItemsAttributeElseTheConfiguration()
 		{
 			CaptureCoreTormeraItem item = Item(1, CaptureCoreCategory.EmbeddedCode, true);
-			Assert.False(Module1.bhg(p, item));
+			Assert.False(Module1.IsAutoRecord(p, item));
 			item.mweItem.Attribs.IsAutoRecordable=true;
-			Assert.True(Module1.bhg(p, item));
+			Assert.True(Module1.IsAutoRecord(p, item));
 			item.mweItem.Attribs.IsAutoRecordable=false;
 			MetaWebConfig.Instance.AutoRecordVideo=true;
-			Assert.True(Module1.bhg(p, item));
+			Assert.True(Module1.IsAutoRecord(p, item));
 		}
 
 		[Fact]
 		public void Job07_DownloadResultCountsSuccessAndAFinalizingFatalError()
 		{
 			CaptureCoreTormeraItem item = Item(1, CaptureCoreCategory.EmbeddedCode, true);
-			Assert.True(Module1.bhc(p, EOperationResult.eorSuccess, item));
-			Assert.False(Module1.bhc(p, EOperationResult.eorFatalError, item));
-			Assert.False(Module1.bhc(p, (EOperationResult)2, item));
+			Assert.True(Module1.IsDownloadFinished(p, EOperationResult.eorSuccess, item));
+			Assert.False(Module1.IsDownloadFinished(p, EOperationResult.eorFatalError, item));
+			Assert.False(Module1.IsDownloadFinished(p, (EOperationResult)2, item));
 			item.FinalizeIt=true;
-			Assert.True(Module1.bhc(p, EOperationResult.eorFatalError, item));
+			Assert.True(Module1.IsDownloadFinished(p, EOperationResult.eorFatalError, item));
 		}
 
 		[Fact]
@@ -168,22 +168,22 @@ namespace CaptureCore.Tests
 			artist.a.a=(char*)Marshal.StringToHGlobalUni("Artist");
 			album.a.a=(char*)Marshal.StringToHGlobalUni("Album");
 			genre.a.a=null;
-			Module1.bgz(p, &artist, &album, 2026, &genre, 4, true);
+			Module1.SetSessionTags(p, &artist, &album, 2026, &genre, 4, true);
 			Module1.Destroy(&artist);
 			Module1.Destroy(&album);
 			SessionTags tags = Tagging.tags;
 			Assert.Equal(("Artist", "Album", 2026, "", 4, true), (tags.Artist, tags.Album, tags.Year, tags.Genre, tags.TrackNumber, tags.AutoIncrementTrackNumber));
-			Module1.bhb(p, true);
+			Module1.SetSessionTagsActive(p, true);
 			Assert.True(Tagging.tagsActive);
 			TvSessionTags tvTags = new TvSessionTags();
-			Module1.bha(p, tvTags);
+			Module1.SetTvSessionTags(p, tvTags);
 			Assert.Same(tvTags, Module1.Get((&p->tvSessionTags)));
 		}
 
 		[Fact]
 		public void Job10_TagsFromTheStreamingServiceReachBothRecorders()
 		{
-			Module1.bhu(p, true);
+			Module1.SetAllowedToGetTagsFromStreamingService(p, true);
 			Assert.True(((IStreamRecorderFeature)features.StreamRecorderContinuousFeature).IsAllowedToGetTagsFromStreamingService);
 			Assert.True(Tagging.IsAllowedToGetTagsFromStreamingService);
 		}
@@ -191,17 +191,17 @@ namespace CaptureCore.Tests
 		[Fact]
 		public void Job11_FeatureLookup()
 		{
-			Assert.Same(features.InternetVideoFeature, Module1.bhr(p, true));
-			Assert.Same(features.InternetAudioFeature, Module1.bhr(p, false));
-			Assert.Same(features.StreamRecorderContinuousFeature, Module1.bhs(p, true));
-			Assert.Same(features.StreamRecorderWithTaggingFeature, Module1.bhs(p, false));
+			Assert.Same(features.InternetVideoFeature, Module1.GetInternetFeature(p, true));
+			Assert.Same(features.InternetAudioFeature, Module1.GetInternetFeature(p, false));
+			Assert.Same(features.StreamRecorderContinuousFeature, Module1.GetStreamRecorderFeature(p, true));
+			Assert.Same(features.StreamRecorderWithTaggingFeature, Module1.GetStreamRecorderFeature(p, false));
 		}
 
 		[Fact]
 		public void Job12_SubtitleRequestsReachTheVideoHook()
 		{
-			Module1.bhv(p, true);
-			Module1.bhw(p, true, "en,de");
+			Module1.CaptureSubtitles(p, true);
+			Module1.SearchSubtitles(p, true, "en,de");
 			VideoHook hook = features.InternetVideoFeature.GetHookEngine().GetVideoHook();
 			Assert.True(hook.captureSubtitles);
 			Assert.True(hook.searchSubtitles);
@@ -212,12 +212,12 @@ namespace CaptureCore.Tests
 		public void Job13_VideoSettingsReachTheVideoFeature()
 		{
 			RecordingSpeed speed = new RecordingSpeed();
-			Module1.bhx(p, true);
-			Module1.bhz(p, speed);
-			Module1.bia(p, "firefox");
-			Module1.bib(p, true);
+			Module1.SetAdvancedSplitting(p, true);
+			Module1.SetRecordingSpeed(p, speed);
+			Module1.SetBrowserId(p, "firefox");
+			Module1.RecordOneVideoMode(p, true);
 			InternetVideoFeature video = features.InternetVideoFeature;
-			Assert.Same(speed, Module1.bhy(p));
+			Assert.Same(speed, Module1.GetRecordingSpeed(p));
 			Assert.True(video.advancedSplitting);
 			Assert.Equal("firefox", video.browserId);
 			Assert.True(video.oneVideoMode);
@@ -230,8 +230,8 @@ namespace CaptureCore.Tests
 			siteHint.Browsers.Add(new SiteHintBrowser { Id="firefox" });
 			siteHint.Browsers.Add(new SiteHintBrowser { Id="Chrome" });
 			siteHint.Browsers.Add(new SiteHintBrowser { Id="chrome.exe" });
-			Assert.Same(siteHint.Browsers[1], Module1.bic(p, siteHint, "CHROME.EXE"));
-			Assert.Null(Module1.bic(p, siteHint, "opera.exe"));
+			Assert.Same(siteHint.Browsers[1], Module1.FindBrowser(p, siteHint, "CHROME.EXE"));
+			Assert.Null(Module1.FindBrowser(p, siteHint, "opera.exe"));
 		}
 
 		[Fact]
@@ -245,7 +245,7 @@ namespace CaptureCore.Tests
 			p->bL=4;
 			Module1.Set((&p->siteHint), new SiteHint());
 			Module1.Set((&p->tvSessionTags), new TvSessionTags());
-			Module1.bif(p);
+			Module1.ResetSession(p);
 			Marshal.FreeHGlobal((IntPtr)p->sessionInfo.a);
 			Assert.Equal("", pushed);
 			Assert.False(value);
@@ -260,14 +260,14 @@ namespace CaptureCore.Tests
 			CaptureCoreItem item = new CaptureCoreItem { ToBeSkipped=true };
 			AudioLinkParams audio = new AudioLinkParams { Url="https://example.com/a.mp3", SourceKey="source", PluginName="plugin", TormeraClipUID="clip" };
 			VideoLinkParams video = new VideoLinkParams();
-			Module1.bil(p, item, audio, video);
+			Module1.SaveDownloadingItemInfo(p, item, audio, video);
 			Assert.False(string.IsNullOrEmpty(audio.TormeraItemInfoKey));
 			Assert.Equal(audio.TormeraItemInfoKey, video.TormeraItemInfoKey);
 			DownloadingItemInfo info = Module1.Get((&p->resolver)).infos[audio.TormeraItemInfoKey];
 			Assert.Equal(("https://example.com/a.mp3", "source", "plugin", "clip", false), (info.DownloadUrl, info.SourceKey, info.PluginName, info.ClipUID, info.IsVideo));
 			item.ToBeSkipped=false;
 			item.TormeraItemInfoKey=audio.TormeraItemInfoKey;
-			Module1.bim(p, item);
+			Module1.RestoreDownloadingItemInfo(p, item);
 			Assert.True(item.ToBeSkipped);
 		}
 
@@ -280,7 +280,7 @@ namespace CaptureCore.Tests
 			storage.code[(JSCodeScope)1]="frame();";
 			MetaWebExInterfaceLoader.Register<IAudioCore>(audioCore);
 			MetaWebExInterfaceLoader.Register<IJSCodeStorage>(storage);
-			Assert.Same(audioCore, Module1.bgl(p));
+			Assert.Same(audioCore, Module1.GetAudioCore(p));
 			Assert.Equal("page();", Module1.bhl(p));
 			Assert.Equal("frame();", Module1.bhm(p));
 		}
@@ -289,15 +289,15 @@ namespace CaptureCore.Tests
 		public void Job18_NativeParts()
 		{
 			COMediatorManaged mediator = new COMediatorManaged();
-			Module1.bgu(p, mediator);
+			Module1.SetMediator(p, mediator);
 			Assert.Same(mediator, Module1.Get((&p->mediator)));
 			IDomainRecognizerNative recognizer;
 			p->domainRecognizer=&recognizer;
-			Assert.True(Module1.bgv(p)==&recognizer);
-			Assert.True(Module1.bhk(p)==&p->udeSignalManager);
+			Assert.True(Module1.GetDomainRecognizer(p)==&recognizer);
+			Assert.True(Module1.GetUDESignalManager(p)==&p->udeSignalManager);
 			ATL.CStringT key;
 			key.a.a=(char*)Marshal.StringToHGlobalUni("key");
-			Module1.bhq(p, &key);
+			Module1.ReleaseSiteHintSourceKey(p, &key);
 			Assert.True(key.a.a==null);
 		}
 
@@ -365,23 +365,23 @@ namespace CaptureCore.Tests
 		[Fact]
 		public void SoundcardStateWithoutAaOrWithoutFeatureStates()
 		{
-			Module1.bgc(p, FeatureState.Ready);
+			Module1.OnRecordSoundcardFeatureState(p, FeatureState.Ready);
 			Assert.Equal(0, p->u0.a);
 			Module1.Get((&p->manager)).featureStates=null;
 			p->aa=1;
-			Module1.bgc(p, FeatureState.Ready);
+			Module1.OnRecordSoundcardFeatureState(p, FeatureState.Ready);
 			Assert.Equal(1, p->u0.a);
 		}
 
 		[Fact]
 		public void ActiveRecordingOfAudioIsGatedByAd()
 		{
-			Module1.bgw(p, Item(1, CaptureCoreCategory.AnnotationItem, false));
+			Module1.OnNewItem(p, Item(1, CaptureCoreCategory.AnnotationItem, false));
 			p->audioEnabled=0;
-			Assert.False(Module1.bgr(p));
+			Assert.False(Module1.HasActiveRecording(p));
 			p->audioEnabled=1;
 			p->videoEnabled=0;
-			Assert.True(Module1.bgr(p));
+			Assert.True(Module1.HasActiveRecording(p));
 		}
 
 		[Fact]
@@ -389,18 +389,18 @@ namespace CaptureCore.Tests
 		{
 			MetaWebConfig config = MetaWebConfig.Instance;
 			config.AutoMediaMp3Links=true;
-			Assert.True(Module1.bhh(p, CaptureCoreCategory.EmbeddedCode, false));
-			Assert.False(Module1.bhh(p, CaptureCoreCategory.EmbeddedCode, true));
+			Assert.True(Module1.IsAutoRecord(p, CaptureCoreCategory.EmbeddedCode, false));
+			Assert.False(Module1.IsAutoRecord(p, CaptureCoreCategory.EmbeddedCode, true));
 			config.AutoMediaMp3Links=false;
 			config.AutoRecordSoundcardCapture=true;
-			Assert.True(Module1.bhh(p, CaptureCoreCategory.AnnotationItem, true));
-			Assert.False(Module1.bhh(p, CaptureCoreCategory.FeaturePid, true));
+			Assert.True(Module1.IsAutoRecord(p, CaptureCoreCategory.AnnotationItem, true));
+			Assert.False(Module1.IsAutoRecord(p, CaptureCoreCategory.FeaturePid, true));
 			config.AutoRecordSoundcardCapture=false;
 			config.AutoRecordVideo=true;
-			Assert.True(Module1.bhh(p, CaptureCoreCategory.FeaturePid, false));
-			Assert.True(Module1.bhh(p, CaptureCoreCategory.BrowserOrUser, false));
-			Assert.False(Module1.bhh(p, CaptureCoreCategory.AnnotationItem, true));
-			Assert.False(Module1.bhh(p, (CaptureCoreCategory)9, true));
+			Assert.True(Module1.IsAutoRecord(p, CaptureCoreCategory.FeaturePid, false));
+			Assert.True(Module1.IsAutoRecord(p, CaptureCoreCategory.BrowserOrUser, false));
+			Assert.False(Module1.IsAutoRecord(p, CaptureCoreCategory.AnnotationItem, true));
+			Assert.False(Module1.IsAutoRecord(p, (CaptureCoreCategory)9, true));
 		}
 
 		[Fact]
@@ -438,7 +438,7 @@ namespace CaptureCore.Tests
 		[Fact]
 		public void InterfacesFromMetaWebExWithNothingRegistered()
 		{
-			Assert.Null(Module1.bgl(p));
+			Assert.Null(Module1.GetAudioCore(p));
 			Assert.Equal("", Module1.bhl(p));
 			Assert.Equal("", Module1.bhm(p));
 		}
@@ -447,7 +447,7 @@ namespace CaptureCore.Tests
 		public void DownloadingItemInfoWithVideoParamsAloneAndWithoutItem()
 		{
 			VideoLinkParams video = new VideoLinkParams();
-			Module1.bil(p, null, null, video);
+			Module1.SaveDownloadingItemInfo(p, null, null, video);
 			DownloadingItemInfo info = Module1.Get((&p->resolver)).infos[video.TormeraItemInfoKey];
 			Assert.Equal((false, false, null), (info.ToBeSkipped, info.IsVideo, info.DownloadUrl));
 		}
@@ -456,31 +456,31 @@ namespace CaptureCore.Tests
 		public void WithoutTheFeatureContainer()
 		{
 			CCaptureCore* core = Make(null);
-			Assert.Null(Module1.bhr(core, true));
-			Assert.Null(Module1.bhs(core, true));
-			Assert.Null(Module1.bhy(core));
+			Assert.Null(Module1.GetInternetFeature(core, true));
+			Assert.Null(Module1.GetStreamRecorderFeature(core, true));
+			Assert.Null(Module1.GetRecordingSpeed(core));
 			// The native strings are not read: null pointers would fail.
-			Module1.bgz(core, null, null, 0, null, 0, false);
-			Module1.bhb(core, true);
-			Module1.bhu(core, true);
-			Module1.bhv(core, true);
-			Module1.bhw(core, true, "en");
-			Module1.bhx(core, true);
-			Module1.bhz(core, new RecordingSpeed());
-			Module1.bia(core, "chrome");
-			Module1.bib(core, true);
+			Module1.SetSessionTags(core, null, null, 0, null, 0, false);
+			Module1.SetSessionTagsActive(core, true);
+			Module1.SetAllowedToGetTagsFromStreamingService(core, true);
+			Module1.CaptureSubtitles(core, true);
+			Module1.SearchSubtitles(core, true, "en");
+			Module1.SetAdvancedSplitting(core, true);
+			Module1.SetRecordingSpeed(core, new RecordingSpeed());
+			Module1.SetBrowserId(core, "chrome");
+			Module1.RecordOneVideoMode(core, true);
 		}
 
 		[Fact]
 		public void SubtitleRequestsWithAMissingLinkAreIgnored()
 		{
 			features.InternetVideoFeature.hookEngine.videoHook=null;
-			Module1.bhv(p, true);
-			Module1.bhw(p, true, "en");
+			Module1.CaptureSubtitles(p, true);
+			Module1.SearchSubtitles(p, true, "en");
 			features.InternetVideoFeature.hookEngine=null;
-			Module1.bhv(p, true);
+			Module1.CaptureSubtitles(p, true);
 			features.InternetVideoFeature=null;
-			Module1.bhw(p, true, "en");
+			Module1.SearchSubtitles(p, true, "en");
 		}
 	}
 }
