@@ -101,8 +101,8 @@ namespace CaptureCore
 				audioRecording=Get((&p->manager)).HasActiveRecording(false);
 			if(IsCaptureEnabled(p, true))
 				videoRecording=Get((&p->manager)).HasActiveRecording(true);
-			return audioRecording==true
-			||videoRecording==true;
+			return audioRecording
+			||videoRecording;
 		}
 		internal static unsafe void bgt(CCaptureCore* p)
 		{
@@ -128,14 +128,14 @@ namespace CaptureCore
 		/// <summary>
 		/// True when at least one of audio or video is enabled.
 		/// </summary>
-		internal static unsafe bool IsCaptureEnabled(CCaptureCore* p) => IsCaptureEnabled(p, false)==true
-		||IsCaptureEnabled(p, true)==true;
+		internal static unsafe bool IsCaptureEnabled(CCaptureCore* p) => IsCaptureEnabled(p, false)
+		||IsCaptureEnabled(p, true);
 		internal static unsafe void SetSessionTags(CCaptureCore* p, ATL.CStringT* artist, ATL.CStringT* album, int year, ATL.CStringT* genre, int trackNumber, bool autoIncrementTrackNumber)
 		{
 			SessionTags tags = null;
 			// Tags are applied only when the feature container exists. Otherwise they are silently
 			// dropped and the native strings are never read.
-			if((Target((&p->features))??null)!=null)
+			if(Target((&p->features))!=null)
 			{
 				tags=new SessionTags();
 				tags.Artist=new string(GetString((ATL.CSimpleStringT*)artist));
@@ -155,7 +155,7 @@ namespace CaptureCore
 		}
 		internal static unsafe void SetSessionTagsActive(CCaptureCore* p, bool value)
 		{
-			if((Target((&p->features))??null)!=null)
+			if(Target((&p->features))!=null)
 				((IStreamRecorderFeature)(Get((&p->features)).StreamRecorderWithTaggingFeature)).SetSessionTagsActive(value);
 			return;
 		}
@@ -289,7 +289,7 @@ namespace CaptureCore
 		}
 		internal static unsafe IFeature GetInternetFeature(CCaptureCore* p, bool isVideo)
 		{
-			if((Target((&p->features))??null)==null)
+			if(Target((&p->features))==null)
 				return null;
 			if(isVideo)
 				return Get((&p->features)).InternetVideoFeature;
@@ -297,7 +297,7 @@ namespace CaptureCore
 		}
 		internal static unsafe IFeature GetStreamRecorderFeature(CCaptureCore* p, bool isContinuous)
 		{
-			if((Target((&p->features))??null)==null)
+			if(Target((&p->features))==null)
 				return null;
 			if(isContinuous)
 				return Get((&p->features)).StreamRecorderContinuousFeature;
@@ -307,7 +307,7 @@ namespace CaptureCore
 		{
 			// Both stream recorders get the same flag, so continuous and tagging recordings stay
 			// consistent.
-			if((Target((&p->features))??null)==null)
+			if(Target((&p->features))==null)
 				return;
 			((IStreamRecorderFeature)(Get((&p->features)).StreamRecorderContinuousFeature)).IsAllowedToGetTagsFromStreamingService=bEnable;
 			((IStreamRecorderFeature)(Get((&p->features)).StreamRecorderWithTaggingFeature)).IsAllowedToGetTagsFromStreamingService=bEnable;
@@ -315,7 +315,7 @@ namespace CaptureCore
 		}
 		internal static unsafe void CaptureSubtitles(CCaptureCore* p, bool bCapture)
 		{
-			if((Target((&p->features))??null)==null)
+			if(Target((&p->features))==null)
 				return;
 			// Every link in the chain is checked because any of them may be null. In that case the
 			// subtitle request is ignored.
@@ -327,7 +327,7 @@ namespace CaptureCore
 		}
 		internal static unsafe void SearchSubtitles(CCaptureCore* p, bool bSearch, string languages)
 		{
-			if((Target((&p->features))??null)==null)
+			if(Target((&p->features))==null)
 				return;
 			// Same null-guarded chain as subtitle capture. languages is passed through unchanged.
 			if(Get((&p->features)).InternetVideoFeature!=null
@@ -338,7 +338,7 @@ namespace CaptureCore
 		}
 		internal static unsafe void SetAdvancedSplitting(CCaptureCore* p, bool bEnable)
 		{
-			if((Target((&p->features))??null)==null)
+			if(Target((&p->features))==null)
 				return;
 			// Only the container is checked here, and InternetVideoFeature is used directly.
 			Get((&p->features)).InternetVideoFeature.SetAdvancedSplitting(bEnable);
@@ -347,26 +347,26 @@ namespace CaptureCore
 		/// <summary>
 		/// Returns null when the feature container is absent, so callers must handle a null speed.
 		/// </summary>
-		internal static unsafe RecordingSpeed GetRecordingSpeed(CCaptureCore* p) => ((Target((&p->features))??null)==null)?
+		internal static unsafe RecordingSpeed GetRecordingSpeed(CCaptureCore* p) => (Target((&p->features))==null)?
 		null:
 		Get((&p->features)).InternetVideoFeature.CurrentRecordingSpeed;
 		internal static unsafe void SetRecordingSpeed(CCaptureCore* p, RecordingSpeed value)
 		{
-			if((Target((&p->features))??null)==null)
+			if(Target((&p->features))==null)
 				return;
 			Get((&p->features)).InternetVideoFeature.CurrentRecordingSpeed=value;
 			return;
 		}
 		internal static unsafe void SetBrowserId(CCaptureCore* p, string browserId)
 		{
-			if((Target((&p->features))??null)==null)
+			if(Target((&p->features))==null)
 				return;
 			Get((&p->features)).InternetVideoFeature.BrowserId=browserId;
 			return;
 		}
 		internal static unsafe void RecordOneVideoMode(CCaptureCore* p, bool bEnable)
 		{
-			if((Target((&p->features))??null)==null)
+			if(Target((&p->features))==null)
 				return;
 			Get((&p->features)).InternetVideoFeature.RecordOneVideoMode(bEnable);
 			return;
@@ -384,7 +384,7 @@ namespace CaptureCore
 				// and the result is null when nothing matches.
 				string processName = mainProcessName.ToLower();
 				string browserId = browser.Id.ToLower();
-				if(processName.Contains(browserId)==true)
+				if(processName.Contains(browserId))
 					return browser;
 			}
 			return null;
