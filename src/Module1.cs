@@ -23,15 +23,13 @@ namespace CaptureCore
 		}
 		internal static unsafe void OnStreamingProcessCreated(CCaptureCore* p, IMetaWebExListener.StreamingProcessInfo processInfo)
 		{
-			StreamingProcessInfo info = null;
-			info=ToManaged(processInfo);
+			StreamingProcessInfo info = ToManaged(processInfo);
 			Get((&p->manager)).OnStreamingProcessCreated(info);
 			return;
 		}
 		internal static unsafe void OnStreamingProcessDestroyed(CCaptureCore* p, IMetaWebExListener.StreamingProcessInfo processInfo)
 		{
-			StreamingProcessInfo info = null;
-			info=ToManaged(processInfo);
+			StreamingProcessInfo info = ToManaged(processInfo);
 			Get((&p->manager)).OnStreamingProcessDestroyed(info);
 			return;
 		}
