@@ -25,13 +25,11 @@ namespace CaptureCore
 		{
 			StreamingProcessInfo info = ToManaged(processInfo);
 			Get((&p->manager)).OnStreamingProcessCreated(info);
-			return;
 		}
 		internal static unsafe void OnStreamingProcessDestroyed(CCaptureCore* p, IMetaWebExListener.StreamingProcessInfo processInfo)
 		{
 			StreamingProcessInfo info = ToManaged(processInfo);
 			Get((&p->manager)).OnStreamingProcessDestroyed(info);
-			return;
 		}
 		internal static unsafe void OnRecordSoundcardFeatureState(CCaptureCore* p, Capture.FeatureState state)
 		{
@@ -43,7 +41,6 @@ namespace CaptureCore
 			if(state==Capture.FeatureState.Ready
 			&&p->aa!=0)
 				bvi(&p->u0);
-			return;
 		}
 		internal static unsafe void OnScreenCaptureWaiting(CCaptureCore* p)
 		{
@@ -53,7 +50,6 @@ namespace CaptureCore
 			CCaptureCore* core = (CCaptureCore*)((byte*)p-4);
 			if(null!=Get((&core->manager)).featureStates)
 				Get((&core->manager)).featureStates.ScreenCaptureFeatureState=Capture.FeatureState.Waiting;
-			return;
 		}
 		internal static unsafe void OnScreenCaptureStarted(CCaptureCore* p)
 		{
@@ -62,7 +58,6 @@ namespace CaptureCore
 			CCaptureCore* core = (CCaptureCore*)((byte*)p-4);
 			if(null!=Get((&core->manager)).featureStates)
 				Get((&core->manager)).featureStates.ScreenCaptureFeatureState=Capture.FeatureState.Capturing;
-			return;
 		}
 		internal static unsafe void OnScreenCaptureStopped(CCaptureCore* p, bool timeLimitReached)
 		{
@@ -75,7 +70,6 @@ namespace CaptureCore
 			// screen-record memory feature, after the state is already set to Ready.
 			if(timeLimitReached)
 				bho(core, ManagedInterfaces.EnumTormeraFeatures.eaf_DVRScreenRecordMemory);
-			return;
 		}
 		internal static unsafe IAudioCore GetAudioCore(CCaptureCore* p)
 		{
@@ -108,13 +102,11 @@ namespace CaptureCore
 		internal static unsafe void SetMediator(CCaptureCore* p, ManagedInterfaces.ICOMediatorManaged mediator)
 		{
 			Set((&p->mediator), mediator);
-			return;
 		}
 		internal static unsafe IDomainRecognizerNative* GetDomainRecognizer(CCaptureCore* p)=>p->domainRecognizer;
 		internal static unsafe void OnNewItem(CCaptureCore* p, CaptureCoreTormeraItem item)
 		{
 			Get((&p->manager)).OnNewItem(item);
-			return;
 		}
 		/// <summary>
 		/// videoEnabled gates video and audioEnabled gates audio. Any nonzero value means enabled.
@@ -144,18 +136,15 @@ namespace CaptureCore
 				tags.AutoIncrementTrackNumber=autoIncrementTrackNumber;
 				((IStreamRecorderFeature)(Get((&p->features)).StreamRecorderWithTaggingFeature)).SetSessionTags(tags);
 			}
-			return;
 		}
 		internal static unsafe void SetTvSessionTags(CCaptureCore* p, ManagedInterfaces.TvSessionTags tags)
 		{
 			Set((&p->tvSessionTags), tags);
-			return;
 		}
 		internal static unsafe void SetSessionTagsActive(CCaptureCore* p, bool value)
 		{
 			if(Target((&p->features))!=null)
 				((IStreamRecorderFeature)(Get((&p->features)).StreamRecorderWithTaggingFeature)).SetSessionTagsActive(value);
-			return;
 		}
 		/// <summary>
 		/// Success always counts. A fatal error counts only for items flagged FinalizeIt, and every
@@ -258,7 +247,6 @@ namespace CaptureCore
 			case CaptureCoreCategory.BrowserOrUser:bho(p, ManagedInterfaces.EnumTormeraFeatures.eaf_clipDurationLimit);
 				break;
 			}
-			return;
 		}
 		internal static unsafe void bho(CCaptureCore* p, ManagedInterfaces.EnumTormeraFeatures feature)
 		{
@@ -278,12 +266,10 @@ namespace CaptureCore
 				Dialog_API.DialogAPI.Instance.featureUnavailable(feature);
 				Dialog_API.DialogAPI.Instance.CanShowBuyNowContext=true;
 			}
-			return;
 		}
 		internal static unsafe void ReleaseSiteHintSourceKey(CCaptureCore* p, ATL.CStringT* siteHintSourceKey)
 		{
 			Destroy(siteHintSourceKey);
-			return;
 		}
 		internal static unsafe IFeature GetInternetFeature(CCaptureCore* p, bool isVideo)
 		{
@@ -309,7 +295,6 @@ namespace CaptureCore
 				return;
 			((IStreamRecorderFeature)(Get((&p->features)).StreamRecorderContinuousFeature)).IsAllowedToGetTagsFromStreamingService=bEnable;
 			((IStreamRecorderFeature)(Get((&p->features)).StreamRecorderWithTaggingFeature)).IsAllowedToGetTagsFromStreamingService=bEnable;
-			return;
 		}
 		internal static unsafe void CaptureSubtitles(CCaptureCore* p, bool bCapture)
 		{
@@ -321,7 +306,6 @@ namespace CaptureCore
 			&&Get((&p->features)).InternetVideoFeature.GetHookEngine()!=null
 			&&Get((&p->features)).InternetVideoFeature.GetHookEngine().GetVideoHook()!=null)
 				Get((&p->features)).InternetVideoFeature.GetHookEngine().GetVideoHook().CaptureSubtitles(bCapture);
-			return;
 		}
 		internal static unsafe void SearchSubtitles(CCaptureCore* p, bool bSearch, string languages)
 		{
@@ -332,7 +316,6 @@ namespace CaptureCore
 			&&Get((&p->features)).InternetVideoFeature.GetHookEngine()!=null
 			&&Get((&p->features)).InternetVideoFeature.GetHookEngine().GetVideoHook()!=null)
 				Get((&p->features)).InternetVideoFeature.GetHookEngine().GetVideoHook().SearchSubtitles(bSearch, languages);
-			return;
 		}
 		internal static unsafe void SetAdvancedSplitting(CCaptureCore* p, bool bEnable)
 		{
@@ -340,7 +323,6 @@ namespace CaptureCore
 				return;
 			// Only the container is checked here, and InternetVideoFeature is used directly.
 			Get((&p->features)).InternetVideoFeature.SetAdvancedSplitting(bEnable);
-			return;
 		}
 		/// <summary>
 		/// Returns null when the feature container is absent, so callers must handle a null speed.
@@ -353,21 +335,18 @@ namespace CaptureCore
 			if(Target((&p->features))==null)
 				return;
 			Get((&p->features)).InternetVideoFeature.CurrentRecordingSpeed=value;
-			return;
 		}
 		internal static unsafe void SetBrowserId(CCaptureCore* p, string browserId)
 		{
 			if(Target((&p->features))==null)
 				return;
 			Get((&p->features)).InternetVideoFeature.BrowserId=browserId;
-			return;
 		}
 		internal static unsafe void RecordOneVideoMode(CCaptureCore* p, bool bEnable)
 		{
 			if(Target((&p->features))==null)
 				return;
 			Get((&p->features)).InternetVideoFeature.RecordOneVideoMode(bEnable);
-			return;
 		}
 		internal static unsafe SiteHintBrowser FindBrowser(CCaptureCore* p, SiteHint siteHint, string mainProcessName)
 		{
@@ -401,7 +380,6 @@ namespace CaptureCore
 			// remain allocated with null targets.
 			Set((&p->siteHint), null);
 			Set((&p->tvSessionTags), null);
-			return;
 		}
 		internal static unsafe void SaveDownloadingItemInfo(CCaptureCore* p, CaptureCore.ICaptureCoreItem captureCoreItem, AudioLinkParams audioLinkParams, VideoLinkParams videoLinkParams)
 		{
@@ -425,34 +403,28 @@ namespace CaptureCore
 			if(videoLinkParams!=null)
 				videoLinkParams.TormeraItemInfoKey=info.TormeraItemInfoKey;
 			Get((&p->resolver)).SaveDownloadingItemInfo(info);
-			return;
 		}
 		internal static unsafe void RestoreDownloadingItemInfo(CCaptureCore* p, CaptureCore.ICaptureCoreItem captureCoreItem)
 		{
 			Get((&p->resolver)).RestoreDownloadingItemInfo(captureCoreItem);
-			return;
 		}
 		internal static unsafe void Destroy(std.fz* p)
 		{
 			Tidy(p);
-			return;
 		}
 		internal static unsafe void Deallocate(std.ga* p)
 		{
 			// Zero means nothing is held, so Delete is skipped.
 			if(p->ai!=0)
 				Delete(p->ai);
-			return;
 		}
 		internal static unsafe void Destroy(std.fx* p)
 		{
 			Tidy(p);
-			return;
 		}
 		internal static unsafe void Destroy(std.gd* p)
 		{
 			Tidy(p);
-			return;
 		}
 		[System.Diagnostics.DebuggerStepThrough]
 		[System.Security.SecurityCritical]
