@@ -59,10 +59,10 @@ namespace CaptureCore.Tests
 
 		StreamRecorderFeature Tagging => (StreamRecorderFeature)features.StreamRecorderWithTaggingFeature;
 
-		// One test a job (shared/JOBS.md).
+		// What the core does, one test a purpose.
 
 		[Fact]
-		public void Job01_NewItemsReachTheManagerAndTheDescriptionCheckFollowsThem()
+		public void NewItemsReachTheManagerAndTheDescriptionCheckFollowsThem()
 		{
 			CaptureCoreTormeraItem item = Item(1, CaptureCoreCategory.EmbeddedCode, true);
 			Module1.OnNewItem(p, item);
@@ -76,7 +76,7 @@ namespace CaptureCore.Tests
 		}
 
 		[Fact]
-		public void Job02_StreamingProcessesAreTrackedByProcessId()
+		public void StreamingProcessesAreTrackedByProcessId()
 		{
 			Module1.OnStreamingProcessCreated(p, new IMetaWebExListener.StreamingProcessInfo { ProcessId=7 });
 			Module1.OnStreamingProcessCreated(p, new IMetaWebExListener.StreamingProcessInfo { ProcessId=8 });
@@ -85,7 +85,7 @@ namespace CaptureCore.Tests
 		}
 
 		[Fact]
-		public void Job03_SoundcardReadyWithAaGoesOnToTheRecording()
+		public void SoundcardReadyWithAaGoesOnToTheRecording()
 		{
 			p->aa=1;
 			Module1.OnRecordSoundcardFeatureState(p, FeatureState.Waiting);
@@ -97,7 +97,7 @@ namespace CaptureCore.Tests
 		}
 
 		[Fact]
-		public void Job04_ScreenCaptureStatesOnTheListenerPartAndThePromptAtTheTimeLimit()
+		public void ScreenCaptureStatesOnTheListenerPartAndThePromptAtTheTimeLimit()
 		{
 			CCaptureCore* listener = (CCaptureCore*)(&p->listener);
 			FeatureStates states = Module1.Get((&p->manager)).featureStates;
@@ -116,7 +116,7 @@ namespace CaptureCore.Tests
 		}
 
 		[Fact]
-		public void Job05_ActiveRecordingCountsOnlyEnabledKinds()
+		public void ActiveRecordingCountsOnlyEnabledKinds()
 		{
 			Module1.OnNewItem(p, Item(1, CaptureCoreCategory.EmbeddedCode, true));
 			Assert.True(Module1.HasActiveRecording(p));
@@ -128,7 +128,7 @@ namespace CaptureCore.Tests
 		}
 
 		[Fact]
-		public void Job06_AutoRecordTakesTheItemsAttributeElseTheConfiguration()
+		public void AutoRecordTakesTheItemsAttributeElseTheConfiguration()
 		{
 			CaptureCoreTormeraItem item = Item(1, CaptureCoreCategory.EmbeddedCode, true);
 			Assert.False(Module1.IsAutoRecord(p, item));
@@ -140,7 +140,7 @@ namespace CaptureCore.Tests
 		}
 
 		[Fact]
-		public void Job07_DownloadResultCountsSuccessAndAFinalizingFatalError()
+		public void DownloadResultCountsSuccessAndAFinalizingFatalError()
 		{
 			CaptureCoreTormeraItem item = Item(1, CaptureCoreCategory.EmbeddedCode, true);
 			Assert.True(Module1.IsDownloadFinished(p, EOperationResult.eorSuccess, item));
@@ -151,7 +151,7 @@ namespace CaptureCore.Tests
 		}
 
 		[Fact]
-		public void Job08_AReachedLimitPromptsTheUnpaidCopy()
+		public void AReachedLimitPromptsTheUnpaidCopy()
 		{
 			Module1.bhn(p, Item(1, CaptureCoreCategory.EmbeddedCode, true));
 			Assert.Equal(preBuyNowFeatures.pn_captureVideoRecordingTime, dialog.askedContext);
@@ -162,7 +162,7 @@ namespace CaptureCore.Tests
 		}
 
 		[Fact]
-		public void Job09_SessionTagsFromNativeStringsReachTheTaggingRecorder()
+		public void SessionTagsFromNativeStringsReachTheTaggingRecorder()
 		{
 			ATL.CStringT artist, album, genre;
 			artist.a.a=(char*)Marshal.StringToHGlobalUni("Artist");
@@ -181,7 +181,7 @@ namespace CaptureCore.Tests
 		}
 
 		[Fact]
-		public void Job10_TagsFromTheStreamingServiceReachBothRecorders()
+		public void TagsFromTheStreamingServiceReachBothRecorders()
 		{
 			Module1.SetAllowedToGetTagsFromStreamingService(p, true);
 			Assert.True(((IStreamRecorderFeature)features.StreamRecorderContinuousFeature).IsAllowedToGetTagsFromStreamingService);
@@ -189,7 +189,7 @@ namespace CaptureCore.Tests
 		}
 
 		[Fact]
-		public void Job11_FeatureLookup()
+		public void FeatureLookup()
 		{
 			Assert.Same(features.InternetVideoFeature, Module1.GetInternetFeature(p, true));
 			Assert.Same(features.InternetAudioFeature, Module1.GetInternetFeature(p, false));
@@ -198,7 +198,7 @@ namespace CaptureCore.Tests
 		}
 
 		[Fact]
-		public void Job12_SubtitleRequestsReachTheVideoHook()
+		public void SubtitleRequestsReachTheVideoHook()
 		{
 			Module1.CaptureSubtitles(p, true);
 			Module1.SearchSubtitles(p, true, "en,de");
@@ -209,7 +209,7 @@ namespace CaptureCore.Tests
 		}
 
 		[Fact]
-		public void Job13_VideoSettingsReachTheVideoFeature()
+		public void VideoSettingsReachTheVideoFeature()
 		{
 			RecordingSpeed speed = new RecordingSpeed();
 			Module1.SetAdvancedSplitting(p, true);
@@ -224,7 +224,7 @@ namespace CaptureCore.Tests
 		}
 
 		[Fact]
-		public void Job14_BrowserFromSiteHint()
+		public void BrowserFromSiteHint()
 		{
 			SiteHint siteHint = new SiteHint();
 			siteHint.Browsers.Add(new SiteHintBrowser { Id="firefox" });
@@ -235,7 +235,7 @@ namespace CaptureCore.Tests
 		}
 
 		[Fact]
-		public void Job15_SessionResetEmptiesAndPushesTheSessionInfo()
+		public void SessionResetEmptiesAndPushesTheSessionInfo()
 		{
 			string pushed = null;
 			bool? value = null;
@@ -255,7 +255,7 @@ namespace CaptureCore.Tests
 		}
 
 		[Fact]
-		public void Job16_DownloadingItemInfoIsSavedAndRestored()
+		public void DownloadingItemInfoIsSavedAndRestored()
 		{
 			CaptureCoreItem item = new CaptureCoreItem { ToBeSkipped=true };
 			AudioLinkParams audio = new AudioLinkParams { Url="https://example.com/a.mp3", SourceKey="source", PluginName="plugin", TormeraClipUID="clip" };
@@ -272,7 +272,7 @@ namespace CaptureCore.Tests
 		}
 
 		[Fact]
-		public void Job17_InterfacesFromMetaWebEx()
+		public void InterfacesFromMetaWebEx()
 		{
 			AudioCore audioCore = new AudioCore();
 			JSCodeStorage storage = new JSCodeStorage();
@@ -286,7 +286,7 @@ namespace CaptureCore.Tests
 		}
 
 		[Fact]
-		public void Job18_NativeParts()
+		public void NativeParts()
 		{
 			COMediatorManaged mediator = new COMediatorManaged();
 			Module1.SetMediator(p, mediator);
@@ -302,7 +302,7 @@ namespace CaptureCore.Tests
 		}
 
 		[Fact]
-		public void Job19_HandleSlotsAreAllocatedReadSetAndFreed()
+		public void HandleSlotsAreAllocatedReadSetAndFreed()
 		{
 			DownloadingItemsInfoResolver resolver = new DownloadingItemsInfoResolver();
 			ResolverSlot g;
@@ -346,7 +346,7 @@ namespace CaptureCore.Tests
 		}
 
 		[Fact]
-		public void Job20_HeldNativeStorageIsReleased()
+		public void HeldNativeStorageIsReleased()
 		{
 			std.fz fz;
 			std.fx fx;
@@ -360,7 +360,7 @@ namespace CaptureCore.Tests
 			Assert.Equal((0, 0, 0), (fz.a.ai, fx.a.ai, gd.a.ai));
 		}
 
-		// The rules and branches the jobs rest on.
+		// The rules and branches that these rest on.
 
 		[Fact]
 		public void SoundcardStateWithoutAaOrWithoutFeatureStates()
@@ -374,7 +374,7 @@ namespace CaptureCore.Tests
 		}
 
 		[Fact]
-		public void ActiveRecordingOfAudioIsGatedByAd()
+		public void ActiveRecordingOfAudioIsGatedByAudioEnabled()
 		{
 			Module1.OnNewItem(p, Item(1, CaptureCoreCategory.AnnotationItem, false));
 			p->audioEnabled=0;
